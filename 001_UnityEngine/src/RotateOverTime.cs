@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class RotateOverTime : MonoBehaviour
+{
+    private float s;
+    private float e;
+    private bool m_IsRotateEnabled;
+    private void Start()
+    {
+        // Subscribes to static events and never unsubscribes, so a destroyed instance stays
+        // referenced.
+        JumpyEvents.OnJumpStarted += OnJumpStarted;
+        JumpyEvents.OnJumpStopped += OnJumpStopped;
+    }
+
+    private void OnJumpStarted()
+    {
+        m_IsRotateEnabled = true;
+        s = Time.time;
+    }
+
+    private void OnJumpStopped()
+    {
+        m_IsRotateEnabled = false;
+        // Snaps to 180 degrees on landing so any timing drift is cleared.
+        transform.rotation = Quaternion.Euler(0, 0, 180);
+        e = Time.time;
+        Debug.LogWarning((e - s));
+
+    }
+
+    void Update()
+    {
+        if (m_IsRotateEnabled)
+        {
+            // At this rate a jump of 0.391 seconds turns exactly 180 degrees (about 460 degrees
+            // per second).
+            float duration = 0.391f;
+
+            float degreesPerSecond = 180 / duration;
+            transform.Rotate(new Vector3(0, 0, degreesPerSecond * Time.deltaTime));
+        }
+    }
+}
