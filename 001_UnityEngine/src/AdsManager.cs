@@ -111,6 +111,7 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	private IEnumerator Start () {
+		yield return StartCoroutine(getAdsNetworkBits());
 		yield return new WaitForSeconds(3f);
 
     if (AreAdsEnabled && Application.isEditor == false)

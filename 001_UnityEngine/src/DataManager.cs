@@ -112,6 +112,9 @@ public class DataManager
         {
             GameManager.Instance.Log("Level Data Class changed...recreating game data file silently");
             GameManager.Instance.Log("Exception: " + e.Message);
+            GameData = new GameDataManager();
+            File.Delete(Application.persistentDataPath + k_FileName);
+            Load(i_NumberOfLevels);
         }
     }
 

@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour
         get
         {
             int totalAttempts = 0;
-            for (int i = 1; i < GameConfiguration.Instance.NumberOfLevels; i++)
+            for (int i = 1; i <= GameConfiguration.Instance.NumberOfLevels; i++)
             {
                 LevelData levelData = GetLevelData(i);
                 totalAttempts += levelData.TotalAttempts;
@@ -208,7 +208,7 @@ public class GameManager : MonoBehaviour
 
     }
 
-    public void LogAnalyticsEvent(string i_Category, string i_Action, string i_Label, long i_Value, bool i_IncludeUserId = false)
+    public void LogAnalyticsEvent(string i_Category, string i_Action = "", string i_Label = "", long i_Value = 0, bool i_IncludeUserId = false)
     {
         if (i_IncludeUserId && UserUniqueHash != null)
         {

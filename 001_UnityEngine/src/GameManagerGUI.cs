@@ -47,6 +47,7 @@ public class GameManagerGUI : MonoBehaviour {
 	}
 
 	private void Start() {
+		ScoreManager.Instance.OnStarsUpdateEvent += (i_StarsNumber) => OnStarsUpdate.InvokeSafe(i_StarsNumber);
 		OpenMenuItem(Screens.StartLevel);
 	}
 

@@ -72,6 +72,8 @@ public class ScoreManager {
     /// each start adds exactly one.
     /// </summary>
     private void OnLevelGameStartEvent(LevelData i_LevelData) {
+        JumpyEvents.OnRewardedVideoCompleted -= OnRewardedVideoCompleted;
+        JumpyEvents.OnRewardedVideoCompleted += OnRewardedVideoCompleted;
 
         if (i_LevelData.ID == Constants.HighScoreLevelID) {
             JumpyEvents.UpdateScorePrecentage += UpdateScoreHighScoreLevel;

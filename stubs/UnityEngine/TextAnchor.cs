@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine's TextAnchor text alignment (the engine is not available here).
+namespace UnityEngine
+{
+    /// <summary>Where text sits in its box.</summary>
+    public enum TextAnchor
+    {
+        UpperLeft,
+        UpperCenter,
+        UpperRight,
+        MiddleLeft,
+        MiddleCenter,
+        MiddleRight,
+        LowerLeft,
+        LowerCenter,
+        LowerRight
+    }
+}

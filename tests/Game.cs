@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a fresh game as the example does, and plays it as a player would.</summary>
+internal static class Game
+{
+    public static string SaveDir;
+
+    /// <summary>A new world: the host reset, the game's plain singletons dropped, then scene 0.</summary>
+    public static void Start(string i_SaveDir = null, string i_AdsUrl = null)
+    {
+        Host.Reset();
+        const BindingFlags k_Static = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        typeof(ScoreManager).GetField("m_Instance", k_Static).SetValue(null, null);
+        typeof(DataManager).GetField("m_Instance", k_Static).SetValue(null, null);
+        foreach (FieldInfo field in typeof(JumpyEvents).GetFields(k_Static))
+        {
+            field.SetValue(null, null);
+        }
+
+        typeof(MyDebug.debug).GetField("logindex", k_Static).SetValue(null, 1);
+        SaveDir = i_SaveDir ?? Directory.CreateTempSubdirectory("jumpy-test").FullName;
+        Host.PersistentDataPath = SaveDir;
+        Constants.AdsNetworksBitsURL = i_AdsUrl ?? "http://127.0.0.1:9/AdsNetworks";
+        GameScenes.Register();
+        Host.Start();
+        Host.Step(2);
+    }
+
+    /// <summary>Steps frames until i_Until holds (for what waits on real time, e.g. the ads server); false after i_RealSeconds.</summary>
+    public static bool WaitFor(Func<bool> i_Until, float i_RealSeconds = 10f)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!i_Until())
+        {
+            if (clock.Elapsed.TotalSeconds > i_RealSeconds)
+            {
+                return false;
+            }
+
+            Host.Step();
+            System.Threading.Thread.Sleep(1);
+        }
+
+        return true;
+    }
+
+    public static GameManager GM => GameManager.Instance;
+    public static GameManagerGUI GUI => GameManagerGUI.Instance;
+    public static GeneralData Data => DataManager.Instance.GameData.GeneralData;
+    public static LevelData LevelData(int i_Id) => DataManager.Instance.GetLevelData(i_Id);
+    public static PlayerController Player => UnityEngine.Object.FindObjectOfType<PlayerController>();
+    public static string Screen => Host.PrintScreen();
+    public static int Count(string i_Text) => Host.Lines.Count(l => l.Contains(i_Text));
+    public static bool Said(string i_Text) => Count(i_Text) > 0;
+    public static bool Shows(string i_Line) => Screen.Split('\n').Any(l => l.TrimEnd('\r') == i_Line);
+
+    /// <summary>Opens the level selection and clicks level n, as a player does.</summary>
+    public static void LoadLevel(int i_Id)
+    {
+        Assert.True(Host.Click("PlayButton"));
+        Host.Wait(1f);
+        Assert.True(Host.Click("Level" + i_Id));
+        Host.Wait(0.1f);
+        Assert.Equal(i_Id, GM.CurrentLevelID);
+    }
+
+    /// <summary>True when something stands on the brick (a spike, an item).</summary>
+    public static bool HasObstacle(BrickObject i_Brick) => i_Brick != null && i_Brick.ObstaclesList.Any(o => o != null && o.activeSelf);
+
+    /// <summary>
+    /// Plays until i_Until holds or i_Seconds pass. With i_Jump, taps while the ball flies to the brick before
+    /// a spike, so it jumps over it, and taps away the tutorial hint.
+    /// </summary>
+    public static bool PlayUntil(Func<bool> i_Until, float i_Seconds = 30f, bool i_Jump = true)
+    {
+        PlayerController player = Player;
+        BrickObject tapped = null;
+        for (int frame = 0; frame < i_Seconds * 30; frame++)
+        {
+            if (i_Until())
+            {
+                return true;
+            }
+
+            BrickObject target = player != null && player.isActiveAndEnabled ? player.GetTargetBrick() : null;
+            bool isHint = Time.timeScale == 0 && GameObject.Find("TutorialContainer") != null;
+            if (i_Jump && (isHint || (target != null && target != tapped && HasObstacle(target.Next))))
+            {
+                tapped = target;
+                Host.Tap();
+            }
+            else
+            {
+                Host.Step();
+            }
+        }
+
+        return i_Until();
+    }
+
+    public static bool IsMenu(MenuGameObject i_Menu) => GUI.CurrentMenuItem == i_Menu && i_Menu.IsOpen;
+
+    /// <summary>Plays on without a tap until the game over menu opens.</summary>
+    public static void Lose()
+    {
+        Assert.True(PlayUntil(() => IsMenu(GUI.MenuItems.GameOver) || IsMenu(GUI.MenuItems.GameOverHighScore), 60f, false));
+    }
+
+    /// <summary>Plays over the spikes until the level is won.</summary>
+    public static void Win()
+    {
+        Assert.True(PlayUntil(() => IsMenu(GUI.MenuItems.GameWon), 60f));
+    }
+}

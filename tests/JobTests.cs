@@ -1,0 +1,468 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>One test for each job of jobs.md, each started as a player starts it.</summary>
+public class JobTests
+{
+    [Fact]
+    public void Job01_Start_OpensStartScreenAndLogsUser()
+    {
+        Game.Start();
+
+        Assert.True(Game.IsMenu(Game.GUI.Screens.StartLevel));
+        Assert.True(Game.Shows("Coins: 0") && Game.Shows("Best: 0") && Game.Shows("[button] PlayButton"));
+        Assert.True(Game.Data.IsDateSet);
+        Assert.False(string.IsNullOrEmpty(Game.Data.UserUniqueHash));
+        Assert.True(Game.Said("[Analytics] user id: " + Game.Data.UserUniqueHash));
+    }
+
+    [Fact]
+    public void Job02_KeepProgress_SavedAtGameEndAndThereAtNextStart()
+    {
+        Game.Start();
+        string hash = Game.Data.UserUniqueHash;
+        Game.LoadLevel(1);
+        Game.Lose();
+
+        Game.Start(Game.SaveDir);
+
+        Assert.Equal(hash, Game.Data.UserUniqueHash);
+        Assert.Equal(1, Game.LevelData(1).TotalAttempts);
+        Assert.Equal(36, Game.LevelData(1).MaxLevelCompletePrecentage);
+    }
+
+    [Fact]
+    public void Job03_ChooseLevel_ShowsLocksScoresScrollsAndGoesBack()
+    {
+        Game.Start();
+        Game.LevelData(1).MaxLevelCompletePrecentage = 60;
+        Game.LevelData(1).TotalAttempts = 3;
+        Game.LevelData(4).IsLocked = false;
+
+        Host.Click("PlayButton");
+        Host.Wait(2.5f);
+
+        Assert.True(Game.IsMenu(Game.GUI.Screens.LevelSelection));
+        Assert.True(Game.Shows("Best Score: 60%") && Game.Shows("Total Attempts: 3"));
+        Assert.True(Game.Shows("[button] Level2 (disabled)") && Game.Shows("[button] Level4"));
+        Assert.Equal(1 - 2 * 0.111f, GameObject.Find("ScrollView").GetComponent<ScrollRect>().verticalNormalizedPosition, 3);
+        Host.Click("Level2");
+        Host.Wait(0.5f);
+        Assert.Equal(0, Game.GM.CurrentLevelID);
+
+        Host.Click("BackButton");
+        Host.Wait(1f);
+        Assert.True(Game.IsMenu(Game.GUI.Screens.StartLevel));
+    }
+
+    [Fact]
+    public void Job04_Play_BallJumpsHudFollowsStarsLight()
+    {
+        Game.Start();
+        List<int> stars = new List<int>();
+        Game.GUI.OnStarsUpdate += stars.Add;
+        Game.LoadLevel(1);
+        PlayerController player = Game.Player;
+        Vector3 start = player.transform.position;
+        float cameraY = Camera.main.transform.position.y;
+
+        // The curtain: the level's name, and time stands still.
+        Assert.True(Game.Shows("Level 1"));
+        Assert.Equal(0f, Time.timeScale);
+        Host.Wait(0.5f);
+        Assert.Equal(start, player.transform.position);
+
+        Assert.True(Game.PlayUntil(() => Game.GM.CurrentLevelData.CurrentLevelCompletePrecentage >= 50));
+        int precentage = Game.GM.CurrentLevelData.CurrentLevelCompletePrecentage;
+        Assert.True(Game.Shows(precentage + "%"));
+        Assert.Equal(precentage * 4f, GameObject.Find("FillCurrentScore").GetComponent<RectTransform>().sizeDelta.x, 1);
+        Assert.True(player.transform.position.y > start.y + 4);
+
+        Game.Win();
+        Assert.True(Camera.main.transform.position.y > cameraY);
+        Assert.Equal(new[] { 1, 2, 3 }, stars);
+    }
+
+    [Fact]
+    public void Job05_PickUpItems_SpeedUpThenNormalSpeed()
+    {
+        Game.Start();
+        Game.LevelData(2).IsLocked = false;
+        Game.LoadLevel(2);
+        PlayerController player = Game.Player;
+        Collectible speedUp = Object.FindObjectOfType<SpeedPowerUp>();
+        AudioSource fx = SoundManager.Instance.FXAudioSource;
+        int sounds = fx.OneShotCount;
+
+        Assert.True(Game.PlayUntil(() => player.GetTargetBrick().name == "Brick4"));
+        Assert.Equal(0.26f, player.JumpSpeedAuto, 3);
+        Assert.Equal(0.32f, player.JumpSpeedManual, 3);
+        Assert.False(speedUp.IsVisible);
+        Assert.Equal(sounds + 2, fx.OneShotCount);
+
+        Assert.True(Game.PlayUntil(() => player.GetTargetBrick().name == "Brick6"));
+        Assert.Equal(0.4f, player.JumpSpeedAuto, 3);
+        Assert.Equal(sounds + 3, fx.OneShotCount);
+    }
+
+    [Fact]
+    public void Job06_Lose_SpikeEndsGameOverWithScoreBestAttempts()
+    {
+        Game.Start();
+        Game.LoadLevel(1);
+
+        Game.Lose();
+
+        string screen = Game.Screen;
+        Assert.Contains("Game Over\nLevel 1\nProgress %:\n36\nBest:\n36\nAttempts:\n1\n", screen.Replace("\r", ""));
+        Assert.Equal(1, Game.LevelData(1).TotalAttempts);
+        Assert.Equal("Explosion", SoundManager.Instance.FXAudioSource.LastOneShot.name);
+        Assert.True(File.Exists(Path.Combine(Game.SaveDir, "SavedGameData.gd")));
+    }
+
+    [Fact]
+    public void Job07_Win_LastBrickEndsLevelUnlocksNextAndNextLoadsIt()
+    {
+        Game.Start();
+        Game.LoadLevel(1);
+
+        Game.Win();
+
+        Assert.True(Game.Shows("Level Complete!"));
+        Assert.Equal(100, Game.LevelData(1).MaxLevelCompletePrecentage);
+        Assert.False(Game.LevelData(2).IsLocked);
+        Host.Click("NextButton");
+        Host.Wait(0.2f);
+        Assert.Equal(2, Game.GM.CurrentLevelID);
+    }
+
+    [Fact]
+    public void Job08_Restart_RetryReloadsWithCheckpointAndAnErrorRestarts()
+    {
+        Game.Start();
+        Game.LoadLevel(1);
+        Game.Lose();
+        LevelLayout layout = Object.FindObjectOfType<LevelLayout>();
+
+        Host.Click("RetryButton");
+        Host.Wait(0.2f);
+        Assert.True(layout == null);
+        Assert.True(Game.Shows("[world] 36%"));
+
+        layout = Object.FindObjectOfType<LevelLayout>();
+        Debug.LogException(new System.InvalidOperationException("test"));
+        Host.Step();
+        Assert.Contains("Sorry an error occoured!", Game.Screen);
+        Host.Click("Ok");
+        Host.Wait(0.2f);
+        Assert.True(layout == null);
+        Assert.Equal(1, Game.GM.CurrentLevelID);
+    }
+
+    [Fact]
+    public void Job09_HighScore_EachBrickScoresOneCoinsAddUp()
+    {
+        Game.Start();
+        Host.Click("HighScoreButton");
+        Host.Wait(0.2f);
+        int landings = 0;
+        JumpyEvents.OnLandedOnBrick += b => landings++;
+
+        Assert.True(Game.PlayUntil(() => Game.Data.TotalPoints >= 2, 60f));
+        Game.Lose();
+
+        Assert.True(Game.IsMenu(Game.GUI.MenuItems.GameOverHighScore));
+        Assert.Equal(landings, Game.LevelData(16).MaxLevelCompletePrecentage);
+        string screen = Game.Screen.Replace("\r", "");
+        Assert.Contains($"HighScore Level\nScore:\n{landings}\nBest:\n{landings}\nAttempts:\n1\nCoins:\n{Game.Data.TotalPoints}\n", screen);
+    }
+
+    [Fact]
+    public void Job10_Revive_SpendsCoinsAndGoesOnFromLastBrick()
+    {
+        Game.Start();
+        Game.Data.TotalPoints = 30;
+        Game.LoadLevel(1);
+        Game.Lose();
+        Assert.True(Game.GUI.MenuItems.Revive.IsOpen);
+        Assert.True(Game.Shows("Continue?"));
+
+        Host.Click("ReviveButton");
+        Host.Wait(0.5f);
+
+        PlayerController player = Game.Player;
+        Assert.NotNull(player);
+        Assert.Equal(5, Game.Data.TotalPoints);
+        Assert.False(Game.GUI.MenuItems.Revive.IsOpen);
+        BrickObject brick8 = player.GetTargetBrick();
+        Assert.Equal("Brick8", brick8.name);
+        Assert.Equal(brick8.TopCenter + new Vector3(0, 0.5f, 0), player.transform.position);
+        Host.Tap();
+        Assert.Equal("Brick10", player.GetTargetBrick().name);
+
+        Game.Lose();
+        Host.Click("ReviveVideoButton");
+        Host.Step();
+        Assert.True(Game.Said("[UnityAds] ad shown"));
+        Assert.True(Game.Player != null);
+        Assert.Equal(5, Game.Data.TotalPoints);
+    }
+
+    [Fact]
+    public void Job11_RewardVideo_AddsCoinsAndSaysSo()
+    {
+        Game.Start();
+
+        Host.Click("RewardVideoButton");
+
+        Assert.True(Game.Said("[UnityAds] ad shown"));
+        Assert.Equal(25, Game.Data.TotalPoints);
+        Assert.True(Game.Shows("You received 25 points"));
+        Assert.True(Game.Shows("Coins: 25"));
+    }
+
+    [Fact]
+    public void Job12_CharacterStore_BuySelectKeepAndColourTheBall()
+    {
+        Game.Start();
+        for (int i = 0; i < 4; i++)
+        {
+            Host.Click("RewardVideoButton");
+        }
+
+        Host.Click("StoreButton");
+        Host.Wait(1f);
+        Host.Click("Character2/Locked");
+        Assert.True(Game.Shows("Would you like to buy 1000 Coins, to buy this character?"));
+        Host.Click("No");
+
+        Host.Click("Character1/Locked");
+        Assert.Equal(0, Game.Data.TotalPoints);
+        Assert.Contains(1, Game.Data.CharacterUnLockedList);
+        Host.Click("Character1/UnLocked");
+
+        Game.Start(Game.SaveDir);
+        Assert.Equal(1, Game.Data.CharacterSelectedIndex);
+        Game.LoadLevel(1);
+        Assert.Equal(new Color(0.2f, 0.45f, 1f), Game.Player.GetComponent<MeshRenderer>().material.color);
+    }
+
+    [Fact]
+    public void Job13_Purchases_UnpaidGrantsNothingPaidGrantsCoins()
+    {
+        Game.Start();
+
+        Host.Click("BuyCoinsButton");
+        Assert.True(Game.Shows("Connecting to Store..."));
+        Host.Wait(1.1f);
+        Assert.True(Game.Said("[Store] market answered: not paid, purchase cancelled: coins_pack_100"));
+        Assert.Equal(0, Game.Data.TotalPoints);
+
+        Soomla.Store.SoomlaStore.MarketAnswersPaid = true;
+        Host.Click("BuyCoinsButton");
+        Host.Wait(1.1f);
+        Assert.Equal(100, Game.Data.TotalPoints);
+    }
+
+    [Fact]
+    public void Job14_Ads_OneBannerShowsOnceLoaded()
+    {
+        Game.Start();
+
+        Assert.True(Game.WaitFor(() => Game.Said("[AdMob] banner shown")));
+        Host.Wait(5f);
+
+        Assert.Equal(1, Game.Count("[AdMob] banner shown"));
+        Assert.True(Object.FindObjectOfType<FacebookBanner>().IsAdAvailable);
+        Assert.False(Game.Said("[AudienceNetwork] banner shown"));
+    }
+
+    [Fact]
+    public void Job15_Facebook_InviteLikeMultiShareAndShareScore()
+    {
+        Game.Start();
+
+        Host.Click("InviteButton");
+        Assert.True(Game.Shows("Please Login to facebook"));
+        Host.Click("FacebookLogin");
+        Assert.True(Game.Said("[Facebook] signed in as"));
+        Assert.True(Game.Said("[Facebook] invite \"Invite Friends\" sent to 3 friends"));
+        Assert.Equal(13, Game.Data.TotalPoints);
+
+        Host.Click("LikeButton");
+        Assert.True(Game.Said("[Application] OpenURL https://www.facebook.com/peltenix"));
+        Host.Click("MultiShareButton");
+        Assert.True(Game.Said("[Share] shared: \"Hey check out my score!"));
+
+        Game.LoadLevel(1);
+        Game.Lose();
+        Host.Click("ShareButton");
+        Host.Click("YesWithCoin");
+        Assert.True(Game.Said("[Facebook] image posted: Jumpy.jpg"));
+        Assert.Equal(38, Game.Data.TotalPoints);
+    }
+
+    [Fact]
+    public void Job16_Leaderboards_SignInReportBestsAndShow()
+    {
+        Game.Start();
+        Assert.True(Game.Said("[Social] Signed in"));
+        Host.Click("LeaderboardButton");
+        Assert.True(Game.Said("[Leaderboard] ShowLeaderboardUI"));
+
+        Game.LoadLevel(1);
+        Game.Lose();
+        Assert.True(Game.Said("[Leaderboard] ReportScore 36 YOUR_LEADERBOARD_LEVEL1_ID"));
+
+        Game.Start(Game.SaveDir);
+        Assert.True(Game.Said("[Leaderboard] ReportScore 36 YOUR_LEADERBOARD_LEVEL1_ID"));
+    }
+
+    [Fact]
+    public void Job17_Replays_RecordedWhenOnReplayedAndShared()
+    {
+        Game.Start();
+        Host.Click("HelpButton");
+        Host.Wait(1f);
+        Host.Click("RecordingToggle");
+        Host.Click("ShareReplayButton");
+        Assert.True(Game.Said("[Everyplay] sharing dialog shown"));
+        Host.Click("BackButton");
+        Host.Wait(1f);
+
+        Game.LoadLevel(1);
+        Assert.True(Game.Said("[Everyplay] recording started"));
+        Game.Lose();
+        Assert.True(Game.Said("[Everyplay] recording stopped"));
+        Assert.True(Game.Said("[Everyplay] metadata MaxScore = 36"));
+        Host.Click("ReplayButton");
+        Assert.True(Game.Said("[Everyplay] replay played"));
+    }
+
+    [Fact]
+    public void Job18_SoundAndPause_MuteIconsMusicClickAndPause()
+    {
+        Game.Start();
+        SoundManager sound = SoundManager.Instance;
+
+        Host.Click("MuteButton");
+        Assert.True(sound.IsMute && sound.MusicAudioSource.mute);
+        Assert.True(Game.Shows("Sound: off") && !Game.Shows("Sound: on"));
+        Host.Click("MuteButton");
+        Assert.True(Game.Shows("Sound: on") && !sound.IsMute);
+        Assert.Equal("Click", sound.FXAudioSource.LastOneShot.name);
+
+        Game.LoadLevel(1);
+        Assert.Equal("Level1", sound.MusicAudioSource.clip.name);
+        Assert.True(sound.MusicAudioSource.isPlaying);
+
+        Host.Wait(1.5f);
+        Game.GM.TogglePause();
+        Vector3 position = Game.Player.transform.position;
+        Host.Wait(1f);
+        Assert.True(Game.GM.IsGamePaused() && sound.IsMute);
+        Assert.Equal(position, Game.Player.transform.position);
+        Game.GM.TogglePause();
+        Host.Wait(0.2f);
+        Assert.False(Game.GM.IsGamePaused() || sound.IsMute);
+        Assert.NotEqual(position, Game.Player.transform.position);
+    }
+
+    [Fact]
+    public void Job19_Prompts_RateUsAtThresholdOpensStorePage()
+    {
+        Game.Start();
+        Game.GM.RevivePlayerScoreValueThreshold = 101;
+        ScoreManager.Instance.SessionTotalAttempts = Game.GM.RateUsThreshold - 1;
+        Game.LoadLevel(1);
+        Game.Lose();
+
+        Assert.True(Game.Shows("Enjoying Jumpy? Rate us and get more levels!"));
+        Host.Click("Yes");
+        Assert.True(Game.Data.DidUserRateUs);
+        Assert.True(Game.Said("[Application] OpenURL market://details?id=com.peltenix.jumpy"));
+        Assert.False(Game.Shows("Enjoying Jumpy? Rate us and get more levels!"));
+    }
+
+    [Fact]
+    public void Job20_Quit_EscapeAsksThenQuitsAndSaves()
+    {
+        Game.Start();
+        Host.Click("RewardVideoButton");
+        Host.Click("Ok");
+
+        Host.PressKey(KeyCode.Escape);
+        Assert.True(Game.Shows("Do you want to quit the game?"));
+        Host.Click("Yes");
+        Assert.True(Host.HasQuit);
+        Assert.True(Game.Said("[Application] Quit"));
+
+        Game.Start(Game.SaveDir);
+        Assert.Equal(25, Game.Data.TotalPoints);
+    }
+
+    [Fact]
+    public void Job21_Analytics_LevelResultsAndPurchasesLogged()
+    {
+        Game.Start();
+        string hash = Game.Data.UserUniqueHash;
+        Game.LoadLevel(1);
+        Game.Lose();
+        Assert.True(Game.Said("| Level 1 | Total Attempts: 1 Current Score: 36 High Score: 36 Points: 0 | 1"));
+
+        Host.Click("MenuButton");
+        Host.Step();
+        Host.Click("BuyCoinsButton");
+        Host.Wait(1.1f);
+        Assert.True(Game.Said("[Analytics] " + hash + " - BuyCoins: 100"));
+        Assert.True(Game.Said("[Analytics] " + hash + " - Transaction Start | coins_pack_100"));
+        Assert.True(Game.Said("[Analytics] " + hash + " - Transaction Cancel | coins_pack_100"));
+    }
+
+    [Fact]
+    public void Job22_DebugLog_NumberedColouredLinesToPanelAndConsole()
+    {
+        Game.Start();
+        Text panel = Game.GM.DebugLog;
+        MyDebug.debug.DebugLog = panel;
+
+        MyDebug.debug.Log("first");
+        MyDebug.debug.Log("second", Color.red);
+
+        Assert.EndsWith("\n1. first\n<color=#FF0000FF>2. second</color>", panel.text);
+        Assert.True(Game.Said("first"));
+        Assert.True(Game.Said("<color=#FF0000FF><b>second</b></color>"));
+    }
+
+    [Fact]
+    public void Job23_MenuAnimations_HowToPlayUnfoldsOverTime()
+    {
+        Game.Start();
+        Host.Click("HelpButton");
+        Host.Wait(1f);
+
+        Host.Click("HowToPlayButton");
+        Assert.False(Game.Shows("Jump over spikes and enemy balls."));
+        Host.Wait(0.5f);
+
+        Assert.True(Game.Shows("Jump over spikes and enemy balls."));
+        Assert.Equal(500f, GameObject.Find("HowToPlayPanel").GetComponent<RectTransform>().sizeDelta.y, 1);
+    }
+
+    [Fact]
+    public void Job24_ScreenFit_CameraFollowsAspectAndCanvasesTheCamera()
+    {
+        Game.Start();
+        Game.LoadLevel(1);
+        Camera camera = Camera.main;
+
+        Assert.Equal(1400f / 1080 * 1920 / 200, camera.orthographicSize, 2);
+        Assert.Equal(22f + 1.5f, camera.transform.position.y, 3);
+        Assert.Same(camera, GameObject.Find("HUD").GetComponent<Canvas>().worldCamera);
+        Assert.Equal(new Vector2(9, 16), AspectRatio.GetAspectRatio(Screen.width, Screen.height));
+    }
+}
