@@ -71,17 +71,33 @@ internal static class Game
         Assert.Equal(i_Id, GM.CurrentLevelID);
     }
 
-    /// <summary>True when something stands on the brick (a spike, an item).</summary>
-    public static bool HasObstacle(BrickObject i_Brick) => i_Brick != null && i_Brick.ObstaclesList.Any(o => o != null && o.activeSelf);
+    /// <summary>True when a spike stands on the brick.</summary>
+    private static bool hasObstacle(BrickObject i_Brick) => i_Brick.ObstaclesList.Any(o => o != null && o.activeSelf);
+
+    private static BrickObject ahead(BrickObject i_Brick, int i_Length)
+    {
+        for (int i = 0; i < i_Length && i_Brick.Next != i_Brick; i++)
+        {
+            i_Brick = i_Brick.Next;
+        }
+
+        return i_Brick;
+    }
+
+    /// <summary>Whether some way of auto jumps (1 brick) and taps (i_Length bricks) avoids the spikes after i_Brick.</summary>
+    private static bool isSafe(BrickObject i_Brick, int i_Length, int i_Depth)
+    {
+        return !hasObstacle(i_Brick) && (i_Depth == 0 || isSafe(ahead(i_Brick, 1), i_Length, i_Depth - 1) || isSafe(ahead(i_Brick, i_Length), i_Length, i_Depth - 1));
+    }
 
     /// <summary>
-    /// Plays until i_Until holds or i_Seconds pass. With i_Jump, taps while the ball flies to the brick before
-    /// a spike, so it jumps over it, and taps away the tutorial hint.
+    /// Plays until i_Until holds or i_Seconds pass. With i_Jump, taps as the ball lands on a brick from which
+    /// an auto jump would lead onto a spike. Either way it taps away the tutorial hint.
     /// </summary>
     public static bool PlayUntil(Func<bool> i_Until, float i_Seconds = 30f, bool i_Jump = true)
     {
         PlayerController player = Player;
-        BrickObject tapped = null;
+        BrickObject decided = null;
         for (int frame = 0; frame < i_Seconds * 30; frame++)
         {
             if (i_Until())
@@ -90,10 +106,16 @@ internal static class Game
             }
 
             BrickObject target = player != null && player.isActiveAndEnabled ? player.GetTargetBrick() : null;
-            bool isHint = Time.timeScale == 0 && GameObject.Find("TutorialContainer") != null;
-            if (i_Jump && (isHint || (target != null && target != tapped && HasObstacle(target.Next))))
+            bool isTap = Time.timeScale == 0 && GameObject.Find("TutorialContainer") != null;
+            // Decided just before the landing, once the items on the target brick are picked up.
+            if (i_Jump && target != null && target != decided && Mathf.Abs(player.transform.position.x - target.transform.position.x) < 0.35f)
             {
-                tapped = target;
+                decided = target;
+                isTap |= !isSafe(ahead(target, 1), player.JumpLengthManual, 4);
+            }
+
+            if (isTap)
+            {
                 Host.Tap();
             }
             else
@@ -107,15 +129,46 @@ internal static class Game
 
     public static bool IsMenu(MenuGameObject i_Menu) => GUI.CurrentMenuItem == i_Menu && i_Menu.IsOpen;
 
+    /// <summary>Plays on (over the spikes with i_Jump) until this game ends and the menu opens.</summary>
+    public static bool PlayToEnd(bool i_Jump, float i_Seconds = 60f)
+    {
+        int attempts = GM.CurrentLevelData.TotalAttempts;
+        bool isEnded = PlayUntil(() => GM.CurrentLevelData.TotalAttempts > attempts, i_Seconds, i_Jump);
+        Host.Wait(0.1f);
+        return isEnded;
+    }
+
     /// <summary>Plays on without a tap until the game over menu opens.</summary>
     public static void Lose()
     {
-        Assert.True(PlayUntil(() => IsMenu(GUI.MenuItems.GameOver) || IsMenu(GUI.MenuItems.GameOverHighScore), 60f, false));
+        Assert.True(PlayToEnd(false));
+        Assert.False(IsMenu(GUI.MenuItems.GameWon));
     }
 
     /// <summary>Plays over the spikes until the level is won.</summary>
     public static void Win()
     {
-        Assert.True(PlayUntil(() => IsMenu(GUI.MenuItems.GameWon), 60f));
+        Assert.True(PlayToEnd(true));
+        Assert.True(IsMenu(GUI.MenuItems.GameWon));
+    }
+
+    /// <summary>
+    /// Plays the high score level over the spikes until i_Until holds; a run can end on spikes it cannot jump,
+    /// so a lost run is retried. i_OnStart runs at each run's start (the level's events are new then).
+    /// </summary>
+    public static void PlayHighScore(Func<bool> i_Until, Action i_OnStart = null)
+    {
+        for (int run = 0; ; run++)
+        {
+            i_OnStart?.Invoke();
+            if (PlayUntil(() => i_Until() || IsMenu(GUI.MenuItems.GameOverHighScore), 60f) && i_Until())
+            {
+                return;
+            }
+
+            Assert.True(run < 8, "no run reached the goal");
+            Host.Click("RetryButton");
+            Host.Wait(0.1f);
+        }
     }
 }

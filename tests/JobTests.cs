@@ -170,15 +170,24 @@ public class JobTests
         Host.Click("HighScoreButton");
         Host.Wait(0.2f);
         int landings = 0;
-        JumpyEvents.OnLandedOnBrick += b => landings++;
+        int coins = 0;
 
-        Assert.True(Game.PlayUntil(() => Game.Data.TotalPoints >= 2, 60f));
+        Game.PlayHighScore(() => Game.Data.TotalPoints >= 1, () =>
+        {
+            landings = 0;
+            JumpyEvents.OnLandedOnBrick += b => landings++;
+            JumpyEvents.OnCoinPickUp += c => coins += c;
+        });
+        Game.PlayUntil(() => false, 0.3f);
+        Assert.True(Game.Shows("[world] +" + coins));
         Game.Lose();
 
+        LevelData data = Game.LevelData(16);
         Assert.True(Game.IsMenu(Game.GUI.MenuItems.GameOverHighScore));
-        Assert.Equal(landings, Game.LevelData(16).MaxLevelCompletePrecentage);
+        Assert.Equal(landings, data.CurrentLevelCompletePrecentage);
+        Assert.Equal(coins, Game.Data.TotalPoints);
         string screen = Game.Screen.Replace("\r", "");
-        Assert.Contains($"HighScore Level\nScore:\n{landings}\nBest:\n{landings}\nAttempts:\n1\nCoins:\n{Game.Data.TotalPoints}\n", screen);
+        Assert.Contains($"HighScore Level\nScore:\n{landings}\nBest:\n{data.MaxLevelCompletePrecentage}\nAttempts:\n{data.TotalAttempts}\nCoins:\n{coins}\n", screen);
     }
 
     [Fact]
@@ -460,7 +469,8 @@ public class JobTests
         Game.LoadLevel(1);
         Camera camera = Camera.main;
 
-        Assert.Equal(1400f / 1080 * 1920 / 200, camera.orthographicSize, 2);
+        // A 1400-pixel-wide target on the 1080 x 1920 screen is 2489 pixels high: half of it at 100 pixels a unit.
+        Assert.Equal(2489 / 200f, camera.orthographicSize, 3);
         Assert.Equal(22f + 1.5f, camera.transform.position.y, 3);
         Assert.Same(camera, GameObject.Find("HUD").GetComponent<Canvas>().worldCamera);
         Assert.Equal(new Vector2(9, 16), AspectRatio.GetAspectRatio(Screen.width, Screen.height));

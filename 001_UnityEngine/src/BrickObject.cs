@@ -32,6 +32,14 @@ public class BrickObject : MonoBehaviour
     /// <param name="i_GameItem">The item to place.</param>
     public void AddGameItem(GameItem i_GameItem)
     {
+        // An item moved here from another brick (the tutorial hint) leaves that brick's lists.
+        BrickObject previousBrickObject = i_GameItem.AttachedBrickObject;
+        if (previousBrickObject != null && previousBrickObject != this)
+        {
+            previousBrickObject.CollectiblesList.Remove(i_GameItem.gameObject);
+            previousBrickObject.ObstaclesList.Remove(i_GameItem.gameObject);
+        }
+
         i_GameItem.transform.position = TopCenter;
         i_GameItem.transform.SetParent(transform, true);
         i_GameItem.AttachedBrickObject = this;

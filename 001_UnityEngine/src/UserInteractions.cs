@@ -30,6 +30,13 @@ public class UserInteractions
         bool isGameLost = m_IsGameLost;
         m_IsGameLost = false;
 
+        // A revive offer left unanswered (the level was retried) goes before a new game end shows.
+        MenuGameObject revive = GameManagerGUI.Instance.MenuItems.Revive;
+        if (revive.IsOpen)
+        {
+            GameManagerGUI.Instance.CloseMenuItemModal(revive);
+        }
+
         if (levelData == null)
         {
             return false;
