@@ -270,7 +270,11 @@ public static partial class GameScenes
         GameObject managerRoot = newRoot("PlatformsManager");
         PlatformsManager platformsManager = managerRoot.AddComponent<PlatformsManager>();
         platformsManager.PlatformsList = new List<Platform>();
+        // The ball starts on a brick of its own, below the first platform, so the generator never
+        // puts an item under it.
         List<BrickObject> bricks = new List<BrickObject>();
+        bricks.Add(newBrick("StartBrick", managerRoot.transform, new Vector3(-4f, k_FirstBrickY - k_BrickStepY, 0f),
+            m_BrickTopColors[settingsIndex], m_BrickSideColors[settingsIndex]));
         float platformHeight = k_HighScorePlatformBricks * k_BrickStepY;
         for (int p = 0; p < k_HighScorePlatforms; p++)
         {
@@ -347,9 +351,8 @@ public static partial class GameScenes
             setLayer(pools.GetChild(i).gameObject, "Hidden");
         }
 
-        // The tutorial hint starts on the second brick, the first one the ball jumps to, so no
-        // spike lands there before the player can tap; the generator moves it before the first
-        // obstacle.
+        // The tutorial hint starts on the first brick the ball jumps to, so no spike lands there
+        // before the player can tap; the generator moves it before the first obstacle.
         generator.Tutorial = newTutorial(pools);
         bricks[1].AddGameItem(generator.Tutorial);
 

@@ -155,6 +155,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Engine.Reset();
+            Random.Reseed();
             HasQuit = false;
             Resetting?.Invoke();
             lock (m_LinesLock)

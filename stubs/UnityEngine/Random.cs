@@ -7,14 +7,20 @@ namespace UnityEngine
     public static class Random
     {
         private const long k_ValueSteps = 1L << 24;
-        private static readonly System.Random m_Source = new System.Random();
+        private static System.Random m_Source = new System.Random();
+
+        /// <summary>A reset world (tests) draws the same numbers each time.</summary>
+        internal static void Reseed()
+        {
+            m_Source = new System.Random(0);
+        }
 
         /// <summary>A float in 0..1, both ends included.</summary>
         public static float value
         {
             get
             {
-                lock (m_Source)
+                lock (typeof(Random))
                 {
                     return m_Source.NextInt64(0, k_ValueSteps + 1) / (float)k_ValueSteps;
                 }
@@ -35,7 +41,7 @@ namespace UnityEngine
                 return i_Min;
             }
 
-            lock (m_Source)
+            lock (typeof(Random))
             {
                 return m_Source.Next(i_Min, i_Max);
             }
