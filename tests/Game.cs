@@ -61,6 +61,15 @@ internal static class Game
     public static bool Said(string i_Text) => Count(i_Text) > 0;
     public static bool Shows(string i_Line) => Screen.Split('\n').Any(l => l.TrimEnd('\r') == i_Line);
 
+    /// <summary>Unlocks a level the way the store does: the test's own call makes the market answer paid.</summary>
+    public static void BuyLevel(int i_Id)
+    {
+        Soomla.Store.SoomlaStore.MarketAnswersPaid = true;
+        SoomlaManager.Instance.BuyLevelUnlock(i_Id);
+        Soomla.Store.SoomlaStore.MarketAnswersPaid = false;
+        Assert.False(LevelData(i_Id).IsLocked);
+    }
+
     /// <summary>Opens the level selection and clicks level n, as a player does.</summary>
     public static void LoadLevel(int i_Id)
     {

@@ -41,7 +41,7 @@ public class JobTests
         Game.Start();
         Game.LevelData(1).MaxLevelCompletePrecentage = 60;
         Game.LevelData(1).TotalAttempts = 3;
-        Game.LevelData(4).IsLocked = false;
+        Game.BuyLevel(4);
 
         Host.Click("PlayButton");
         Host.Wait(2.5f);
@@ -91,7 +91,7 @@ public class JobTests
     public void Job05_PickUpItems_SpeedUpThenNormalSpeed()
     {
         Game.Start();
-        Game.LevelData(2).IsLocked = false;
+        Game.BuyLevel(2);
         Game.LoadLevel(2);
         PlayerController player = Game.Player;
         Collectible speedUp = Object.FindObjectOfType<SpeedPowerUp>();

@@ -279,7 +279,7 @@ public class RuleTests
     public void Player_FallsThroughAFadedBrickAndTheGameIsOver()
     {
         Game.Start();
-        Game.LevelData(8).IsLocked = false;
+        Game.BuyLevel(8);
         Game.LoadLevel(8);
         bool isFallen = false;
         float lowest = float.MaxValue;
@@ -314,7 +314,7 @@ public class RuleTests
     public void Player_EnemyBallExplodesTheBall()
     {
         Game.Start();
-        Game.LevelData(9).IsLocked = false;
+        Game.BuyLevel(9);
         Game.LoadLevel(9);
         PlayerController player = Game.Player;
 
@@ -386,7 +386,7 @@ public class RuleTests
     public void Items_ActOnTheBallAsTheirClassesSay(int i_Level, int i_Brick)
     {
         Game.Start();
-        Game.LevelData(i_Level).IsLocked = false;
+        Game.BuyLevel(i_Level);
         Game.LoadLevel(i_Level);
         PlayerController player = Game.Player;
         Collectible hidden = GameObject.Find("HiddenStar")?.GetComponent<Collectible>();
@@ -419,7 +419,7 @@ public class RuleTests
     public void Win_AfterTheLastLevelNextOpensTheLevelSelection()
     {
         Game.Start();
-        Game.LevelData(10).IsLocked = false;
+        Game.BuyLevel(10);
         Game.LoadLevel(10);
 
         Game.Win();
