@@ -232,6 +232,18 @@ public class JobTests
         Assert.Equal(25, Game.Data.TotalPoints);
         Assert.True(Game.Shows("You received 25 points"));
         Assert.True(Game.Shows("Coins: 25"));
+
+        // A level unloaded (Retry) clears the level's events; a video still adds coins after it.
+        Host.Click("Ok");
+        Game.LoadLevel(1);
+        Game.Lose();
+        Host.Click("RetryButton");
+        Host.Wait(0.5f);
+        Game.Lose();
+        Host.Click("MenuButton");
+        Host.Wait(0.5f);
+        Host.Click("RewardVideoButton");
+        Assert.Equal(50, Game.Data.TotalPoints);
     }
 
     [Fact]

@@ -12,6 +12,18 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
+    public void StartScreen_ShareButtonCountsTheAttemptsOfEveryLevel()
+    {
+        Game.Start();
+        Assert.False(Game.Shows("[button] ShareButton"));
+        Game.LevelData(10).TotalAttempts = Game.GM.ShareFacebookStartScreenThreshold;
+        Game.GM.SaveLevelData();
+
+        Game.Start(Game.SaveDir);
+        Assert.True(Game.Shows("[button] ShareButton"));
+    }
+
+    [Fact]
     public void Score_PrecentageCountsBricksBeforeAndAfterOnARealLevel()
     {
         Game.Start();
