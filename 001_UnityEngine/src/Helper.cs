@@ -20,12 +20,8 @@ public static class Helper
     /// </summary>
     public static Color GetColor(string i_Hex)
     {
-        string hex = i_Hex.TrimStart('#');
-        float red = Convert.ToByte(hex.Substring(0, 2), 16) / 255f;
-        float green = Convert.ToByte(hex.Substring(2, 2), 16) / 255f;
-        float blue = Convert.ToByte(hex.Substring(4, 2), 16) / 255f;
-        float alpha = hex.Length >= 8 ? Convert.ToByte(hex.Substring(6, 2), 16) / 255f : 1f;
-
-        return new Color(red, green, blue, alpha);
+        Color color;
+        ColorUtility.TryParseHtmlString(i_Hex, out color);
+        return color;
     }
 }
