@@ -47,6 +47,12 @@ public static class Program
             {
                 break;
             }
+
+            // The player quit the game from it (Escape, then yes).
+            if (Host.HasQuit)
+            {
+                return 0;
+            }
         }
 
         Application.Quit();
