@@ -49,6 +49,7 @@ public class JobTests
         Assert.True(Game.IsMenu(Game.GUI.Screens.LevelSelection));
         Assert.True(Game.Shows("Best Score: 60%") && Game.Shows("Total Attempts: 3"));
         Assert.True(Game.Shows("[button] Level2 (disabled)") && Game.Shows("[button] Level4"));
+        Assert.True(Game.Shows("[image] StarsLeftRight") && Game.Shows("[image] StarsNormal"));
         Assert.Equal(1 - 2 * 0.111f, GameObject.Find("ScrollView").GetComponent<ScrollRect>().verticalNormalizedPosition, 3);
         Host.Click("Level2");
         Host.Wait(0.5f);
@@ -69,22 +70,24 @@ public class JobTests
         PlayerController player = Game.Player;
         Vector3 start = player.transform.position;
         float cameraY = Camera.main.transform.position.y;
+        Image starsImage = GameObject.Find("3-Stars").GetComponent<Image>();
 
         // The curtain: the level's name, and time stands still.
-        Assert.True(Game.Shows("Level 1"));
+        Assert.True(Game.Shows("Level 1") && Game.Shows("[image] StarsNormal"));
         Assert.Equal(0f, Time.timeScale);
         Host.Wait(0.5f);
         Assert.Equal(start, player.transform.position);
 
         Assert.True(Game.PlayUntil(() => Game.GM.CurrentLevelData.CurrentLevelCompletePrecentage >= 50));
         int precentage = Game.GM.CurrentLevelData.CurrentLevelCompletePrecentage;
-        Assert.True(Game.Shows(precentage + "%"));
+        Assert.True(Game.Shows(precentage + "%") && Game.Shows("[image] StarsLeftRight"));
         Assert.Equal(precentage * 4f, GameObject.Find("FillCurrentScore").GetComponent<RectTransform>().sizeDelta.x, 1);
         Assert.True(player.transform.position.y > start.y + 4);
 
         Game.Win();
         Assert.True(Camera.main.transform.position.y > cameraY);
         Assert.Equal(new[] { 1, 2, 3 }, stars);
+        Assert.Equal("StarsFull", starsImage.sprite.name);
     }
 
     [Fact]

@@ -46,6 +46,16 @@ public static partial class GameScenes
     };
 
     /// <summary>
+    /// The stars art, blank sprites named after StarsChanger's fields, shared by the HUD and the
+    /// level selection: StarsNormal, StarsLeft, StarsMiddle, StarsRight, StarsLeftRight, StarsFull.
+    /// </summary>
+    private static readonly Sprite[] m_StarsSprites =
+    {
+        newBlankSprite("StarsNormal"), newBlankSprite("StarsLeft"), newBlankSprite("StarsMiddle"),
+        newBlankSprite("StarsRight"), newBlankSprite("StarsLeftRight"), newBlankSprite("StarsFull")
+    };
+
+    /// <summary>
     /// Registers scene 0 "StartLevel", the levels 1-10 "Level1".."Level10", the high score level
     /// (Constants.HighScoreLevelID, Constants.HighScoreLevelName) and the resources the game loads
     /// by name ("GameConfiguration", "Prefabs/Checkpoint",
@@ -125,6 +135,11 @@ public static partial class GameScenes
     private static AudioClip newBlankClip(string i_Name)
     {
         return AudioClip.Create(i_Name, 1, 1, 44100, false);
+    }
+
+    private static Sprite newBlankSprite(string i_Name)
+    {
+        return new Sprite { name = i_Name };
     }
     #endregion
 
@@ -310,8 +325,7 @@ public static partial class GameScenes
 
         GameObject stars = newUi("3-Stars", levels.transform, 0, -110);
         Image starsImage = stars.AddComponent<Image>();
-        StarsChanger starsChanger = stars.AddComponent<StarsChanger>();
-        starsChanger.StarsImage = starsImage;
+        StarsChanger starsChanger = newStarsChanger(stars, starsImage);
         starsChanger.IsBoundToScoreManager = true;
         StarsUpdater starsUpdater = stars.AddComponent<StarsUpdater>();
         starsUpdater.StarsChanger = starsChanger;
@@ -477,8 +491,7 @@ public static partial class GameScenes
 
         GameObject stars = newUi("Stars", entry.transform, 380, 0);
         Image starsImage = stars.AddComponent<Image>();
-        StarsChanger starsChanger = stars.AddComponent<StarsChanger>();
-        starsChanger.StarsImage = starsImage;
+        StarsChanger starsChanger = newStarsChanger(stars, starsImage);
         stars.AddComponent<StarsTween>().ImageToTween = starsImage;
         level.StarsChanger = starsChanger;
 
@@ -719,6 +732,22 @@ public static partial class GameScenes
         gameObject.transform.localPosition = new Vector3(i_X, i_Y, 0f);
         gameObject.layer = LayerMask.NameToLayer("UI");
         return gameObject;
+    }
+
+    /// <summary>
+    /// A StarsChanger showing its stars on i_Image with the shared stars sprites.
+    /// </summary>
+    private static StarsChanger newStarsChanger(GameObject i_Stars, Image i_Image)
+    {
+        StarsChanger starsChanger = i_Stars.AddComponent<StarsChanger>();
+        starsChanger.StarsImage = i_Image;
+        starsChanger.StarsNormal = m_StarsSprites[0];
+        starsChanger.StarsLeft = m_StarsSprites[1];
+        starsChanger.StarsMiddle = m_StarsSprites[2];
+        starsChanger.StarsRight = m_StarsSprites[3];
+        starsChanger.StarsLeftRight = m_StarsSprites[4];
+        starsChanger.StarsFull = m_StarsSprites[5];
+        return starsChanger;
     }
 
     private static RectTransform rectOf(GameObject i_GameObject)

@@ -414,6 +414,9 @@ public static partial class GameScenes
         Image finger = newImage("Finger", container.transform, 0, -100);
         TouchFingerTween fingerTween = finger.gameObject.AddComponent<TouchFingerTween>();
         fingerTween.Image = finger;
+        fingerTween.TouchImaged = newBlankSprite("TouchImaged");
+        fingerTween.TouchedImaged = newBlankSprite("TouchedImaged");
+        finger.sprite = fingerTween.TouchImaged;
         fingerTween.ColorToTween = new Color(1f, 1f, 1f, 0.6f);
         container.SetActive(false);
         tutorial.TutorialContainer = container;

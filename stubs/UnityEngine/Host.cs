@@ -105,6 +105,7 @@ namespace UnityEngine
 
         /// <summary>
         /// What a player sees, one item a line: on-screen UI Texts, "[button] Name" (with " (disabled)"),
+        /// "[image] SpriteName" for Images that show a sprite,
         /// "[world] text" for TextMeshes, "[gui] text" for OnGUI labels and "[player] (x, y, z)".
         /// </summary>
         public static string PrintScreen()
@@ -122,6 +123,10 @@ namespace UnityEngine
                     else if (component is Button button && button.enabled && isOnScreen(gameObject))
                     {
                         line = "[button] " + gameObject.name + (button.IsInteractable() ? string.Empty : " (disabled)");
+                    }
+                    else if (component is Image image && image.enabled && image.sprite != null && isOnScreen(gameObject))
+                    {
+                        line = "[image] " + image.sprite.name;
                     }
                     else if (component is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) && gameObject.layer != LayerMask.NameToLayer("Hidden")
                         && gameObject.transform.lossyScale.x * gameObject.transform.lossyScale.y != 0f)
