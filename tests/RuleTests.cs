@@ -157,6 +157,24 @@ public class RuleTests
     }
 
     [Fact]
+    public void Purchases_PaidUnlockAndNoAdsStayAfterRestart()
+    {
+        Game.Start();
+        Game.BuyLevel(3);
+        Soomla.Store.SoomlaStore.MarketAnswersPaid = true;
+        SoomlaManager.Instance.BuyRemoveADs();
+        Soomla.Store.SoomlaStore.MarketAnswersPaid = false;
+        Application.Quit();
+        Host.Step();
+
+        Game.Start(Game.SaveDir);
+
+        Assert.True(Game.Said("[Facebook] app activated"));
+        Assert.True(Game.Shows("[button] NoAdsButton (disabled)"));
+        Game.LoadLevel(3);
+    }
+
+    [Fact]
     public void Revive_WithTooFewCoinsOffersThe100PackAndDoesNotRevive()
     {
         Game.Start();

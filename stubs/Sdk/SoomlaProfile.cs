@@ -2,6 +2,7 @@
 // available here: it signs in a stand-in user and prints what the real service would post.
 using System;
 using System.Collections.Generic;
+using DG.Tweening;
 using Sdk;
 using Soomla;
 using UnityEngine;
@@ -92,10 +93,10 @@ namespace Soomla.Profile
             };
         }
 
-        /// <summary>Starts the profile service and raises OnSoomlaProfileInitialized.</summary>
+        /// <summary>Starts the profile service; OnSoomlaProfileInitialized is raised at the next frame.</summary>
         public static void Initialize()
         {
-            ProfileEvents.RaiseSoomlaProfileInitialized();
+            DOTween.CallLater(ProfileEvents.RaiseSoomlaProfileInitialized);
         }
 
         /// <summary>Signs in the stand-in user and raises OnLoginFinished (not an auto login, empty payload).</summary>

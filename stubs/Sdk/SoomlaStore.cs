@@ -1,7 +1,10 @@
 // Stand-in for the Soomla Store billing plug-in (Soomla, Soomla.Store), which is not available here: it keeps the
-// catalogue and the balances for real; the market it asks answers unpaid unless a test sets MarketAnswersPaid.
+// catalogue and the balances for real (in a file in the save folder); the market it asks answers unpaid unless a
+// test sets MarketAnswersPaid.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using DG.Tweening;
 using Sdk;
 using UnityEngine;
 
@@ -21,13 +24,10 @@ namespace Soomla.Store
         protected VirtualItem(string i_Name, string i_Description, string i_ItemId)
         {
             Name = i_Name;
-            Description = i_Description;
             ID = i_ItemId;
         }
 
         public string Name { get; private set; }
-
-        public string Description { get; private set; }
 
         public string ID { get; private set; }
     }
@@ -91,12 +91,12 @@ namespace Soomla.Store
     {
     }
 
-    /// <summary>Paid with real money through the market, as the market product MarketItem.</summary>
+    /// <summary>Paid with real money through the market, as the market product MarketItem (the price is the market's).</summary>
     public class PurchaseWithMarket : PurchaseType
     {
         public PurchaseWithMarket(string i_ProductId, double i_Price)
         {
-            MarketItem = new MarketItem(i_ProductId, i_Price);
+            MarketItem = new MarketItem(i_ProductId);
         }
 
         public MarketItem MarketItem { get; private set; }
@@ -105,43 +105,30 @@ namespace Soomla.Store
     /// <summary>A product of the market.</summary>
     public class MarketItem
     {
-        private readonly double m_Price;
-
-        internal MarketItem(string i_ProductId, double i_Price)
+        internal MarketItem(string i_ProductId)
         {
             ProductId = i_ProductId;
-            m_Price = i_Price;
         }
 
         public string ProductId { get; private set; }
     }
 
-    /// <summary>A named group of goods.</summary>
+    /// <summary>A named group of goods (the stand-in store does not group its goods).</summary>
     public class VirtualCategory
     {
         public VirtualCategory(string i_Name, List<string> i_GoodItemIds)
         {
-            Name = i_Name;
-            GoodItemIds = i_GoodItemIds;
         }
-
-        public string Name { get; private set; }
-
-        public List<string> GoodItemIds { get; private set; }
     }
 
     /// <summary>The catalogue the game hands to SoomlaStore.Initialize.</summary>
     public interface IStoreAssets
     {
-        int GetVersion();
-
         VirtualCurrency[] GetCurrencies();
 
         VirtualGood[] GetGoods();
 
         VirtualCurrencyPack[] GetCurrencyPacks();
-
-        VirtualCategory[] GetCategories();
     }
 
     /// <summary>Thrown for an item ID the catalogue does not hold.</summary>
@@ -195,6 +182,8 @@ namespace Soomla.Store
         internal static void RaiseItemPurchased(PurchasableVirtualItem i_Item, string i_Payload) => OnItemPurchased?.Invoke(i_Item, i_Payload);
 
         internal static void RaiseGoodBalanceChanged(VirtualGood i_Good, int i_Balance, int i_AmountAdded) => OnGoodBalanceChanged?.Invoke(i_Good, i_Balance, i_AmountAdded);
+
+        internal static void RaiseMarketItemsRefreshFinished(List<MarketItem> i_Items) => OnMarketItemsRefreshFinished?.Invoke(i_Items);
     }
 
     /// <summary>The store: takes the catalogue and talks to the market (a stand-in that answers unpaid by default).</summary>
@@ -214,9 +203,13 @@ namespace Soomla.Store
             };
         }
 
-        /// <summary>Takes the catalogue (currencies, packs, goods) and raises OnSoomlaStoreInitialized.</summary>
+        /// <summary>
+        /// Takes the catalogue (currencies, packs, goods) and the balances kept on the device; raises
+        /// OnSoomlaStoreInitialized at the next frame, then OnMarketItemsRefreshFinished with the market's items.
+        /// </summary>
         public static void Initialize(IStoreAssets i_StoreAssets)
         {
+            StoreInventory.Load();
             foreach (VirtualCurrency currency in i_StoreAssets.GetCurrencies())
             {
                 add(currency);
@@ -232,7 +225,11 @@ namespace Soomla.Store
                 add(good);
             }
 
-            StoreEvents.RaiseSoomlaStoreInitialized();
+            DOTween.CallLater(() =>
+            {
+                StoreEvents.RaiseSoomlaStoreInitialized();
+                DOTween.CallLater(() => StoreEvents.RaiseMarketItemsRefreshFinished(marketItems()));
+            });
         }
 
         /// <summary>Keeps the billing service connected in the background; nothing to do for the stand-in.</summary>
@@ -245,11 +242,30 @@ namespace Soomla.Store
             m_Items[i_Item.ID] = i_Item;
             StoreInventory.EnsureBalance(i_Item);
         }
+
+        /// <summary>The market products of the catalogue's items bought through the market.</summary>
+        private static List<MarketItem> marketItems()
+        {
+            var items = new List<MarketItem>();
+            foreach (VirtualItem item in m_Items.Values)
+            {
+                if (item is PurchasableVirtualItem purchasable && purchasable.PurchaseType is PurchaseWithMarket market)
+                {
+                    items.Add(market.MarketItem);
+                }
+            }
+
+            return items;
+        }
     }
 
-    /// <summary>Balances of the catalogue's goods and currencies, and purchases through the market.</summary>
+    /// <summary>
+    /// Balances of the catalogue's goods and currencies, kept in the save folder one "ID balance" a line, and
+    /// purchases through the market.
+    /// </summary>
     public static class StoreInventory
     {
+        private const string k_FileName = "SoomlaStore.txt";
         private static readonly Dictionary<string, int> m_Balances = new Dictionary<string, int>();
 
         static StoreInventory()
@@ -296,6 +312,22 @@ namespace Soomla.Store
             StoreEvents.RaiseItemPurchased(item, string.Empty);
         }
 
+        /// <summary>Reads back the balances kept in the save folder.</summary>
+        internal static void Load()
+        {
+            string path = Path.Combine(Application.persistentDataPath, k_FileName);
+            if (!File.Exists(path))
+            {
+                return;
+            }
+
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] parts = line.Split(' ');
+                m_Balances[parts[0]] = int.Parse(parts[1]);
+            }
+        }
+
         internal static void EnsureBalance(VirtualItem i_Item)
         {
             if (!(i_Item is VirtualCurrencyPack) && !m_Balances.ContainsKey(i_Item.ID))
@@ -330,10 +362,22 @@ namespace Soomla.Store
 
             int balance = balanceOf(i_Item.ID) + i_Amount;
             m_Balances[i_Item.ID] = balance;
+            save();
             if (i_Item is VirtualGood good)
             {
                 StoreEvents.RaiseGoodBalanceChanged(good, balance, i_Amount);
             }
+        }
+
+        private static void save()
+        {
+            var lines = new List<string>();
+            foreach (KeyValuePair<string, int> balance in m_Balances)
+            {
+                lines.Add(balance.Key + " " + balance.Value);
+            }
+
+            File.WriteAllLines(Path.Combine(Application.persistentDataPath, k_FileName), lines);
         }
     }
 }
