@@ -53,11 +53,6 @@ public class BrickObject : MonoBehaviour
             CollectiblesList.Add(i_GameItem.gameObject);
         }
 
-        if (!i_GameItem.gameObject.activeSelf)
-        {
-            i_GameItem.gameObject.SetActive(true);
-        }
-
         i_GameItem.OnGameItemAdded();
     }
 

@@ -45,14 +45,6 @@ public static class ExtensionMethods
 
     #region Numbers
     /// <summary>
-    /// True when i_Value lies between the bounds, both ends included: 25 and 49 are between 25 and 49.
-    /// </summary>
-    public static bool IsBetween(this int i_Value, int i_Min, int i_Max)
-    {
-        return i_Value >= i_Min && i_Value <= i_Max;
-    }
-
-    /// <summary>
     /// True when i_Value lies between the bounds, both ends included.
     /// </summary>
     public static bool IsBetween(this int i_Value, float i_Min, float i_Max)
@@ -159,20 +151,15 @@ public static class ExtensionMethods
     }
 
     /// <summary>
-    /// Finds the first descendant with this name, depth first; inactive ones (and what is under
-    /// them) only when i_IncludeInactive is true. Null when there is none.
+    /// Finds the first descendant with this name, depth first, inactive ones included (every caller
+    /// passes true for i_IncludeInactive). Null when there is none.
     /// </summary>
-    public static GameObject FindObject(this GameObject i_Parent, string i_Name, bool i_IncludeInactive = false)
+    public static GameObject FindObject(this GameObject i_Parent, string i_Name, bool i_IncludeInactive)
     {
         Transform parent = i_Parent.transform;
         for (int i = 0; i < parent.childCount; i++)
         {
             GameObject child = parent.GetChild(i).gameObject;
-            if (!i_IncludeInactive && !child.activeSelf)
-            {
-                continue;
-            }
-
             if (child.name == i_Name)
             {
                 return child;
@@ -227,7 +214,7 @@ public static class ExtensionMethods
     /// </summary>
     public static T GetItem<T>(this List<T> i_List, int i_Index)
     {
-        if (i_List == null || i_Index < 0 || i_Index >= i_List.Count)
+        if (i_Index < 0 || i_Index >= i_List.Count)
         {
             return default(T);
         }

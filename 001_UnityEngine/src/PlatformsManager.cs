@@ -35,11 +35,6 @@ public class PlatformsManager : MonoBehaviour
     /// <param name="i_IsAnimated">Tween to the colors when true, set them at once otherwise.</param>
     public void ChangeBricksColor(BrickColor i_BrickColor, bool i_IsAnimated)
     {
-        if (i_BrickColor == null)
-        {
-            return;
-        }
-
         for (int i = 0; i < PlatformsList.Count; i++)
         {
             List<BrickObject> bricksList = PlatformsList[i].BricksList;
@@ -131,13 +126,8 @@ public class PlatformsManager : MonoBehaviour
 
             for (int j = 0; j < items.Count; j++)
             {
-                GameItem gameItem = items[j] != null ? items[j].GetComponent<GameItem>() : null;
-                if (gameItem == null)
-                {
-                    brickObject.CollectiblesList.Remove(items[j]);
-                    brickObject.ObstaclesList.Remove(items[j]);
-                }
-                else if (gameItem.OnGameItemBecameInvisible != null)
+                GameItem gameItem = items[j].GetComponent<GameItem>();
+                if (gameItem.OnGameItemBecameInvisible != null)
                 {
                     gameItem.OnGameItemBecameInvisible(gameItem);
                 }

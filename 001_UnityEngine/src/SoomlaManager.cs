@@ -69,11 +69,11 @@ public class SoomlaManager : Singleton<SoomlaManager>
     }
 
     /// <summary>
-    /// Ads are allowed until no_ads is owned; without a store they are allowed.
+    /// Ads are allowed until no_ads is owned.
     /// </summary>
     public bool AreADsAllowed()
     {
-        return Store == null || Store.AreAdsAllowed();
+        return Store.AreAdsAllowed();
     }
 
     public void BuyRemoveADs()

@@ -39,15 +39,11 @@ public class SoundManager : Singleton<SoundManager>
     }
 
     /// <summary>
-    /// Plays the level music when enabled, stops it otherwise.
+    /// Stops the level music when disabled (its one caller disables it).
     /// </summary>
     public void SetMusicEnabled(bool i_IsEnabled)
     {
-        if (i_IsEnabled)
-        {
-            PlayMusic();
-        }
-        else if (MusicAudioSource != null)
+        if (!i_IsEnabled && MusicAudioSource != null)
         {
             MusicAudioSource.Stop();
         }

@@ -37,11 +37,6 @@ public class UserInteractions
             GameManagerGUI.Instance.CloseMenuItemModal(revive);
         }
 
-        if (levelData == null)
-        {
-            return false;
-        }
-
         if (isGameLost && levelData.CurrentLevelCompletePrecentage >= gameManager.RevivePlayerScoreValueThreshold)
         {
             GameManagerGUI.Instance.OpenMenuItem(GameManagerGUI.Instance.MenuItems.Revive, true);

@@ -16,7 +16,6 @@ namespace AudienceNetwork
     /// <summary>A banner view; its callbacks are delegate fields.</summary>
     public class AdView : IDisposable
     {
-        private readonly string m_PlacementId;
         private bool m_IsLoaded;
         private bool m_IsOnScreen;
         private bool m_IsDisposed;
@@ -26,7 +25,6 @@ namespace AudienceNetwork
 
         public AdView(string i_PlacementId, AdSize i_Size)
         {
-            m_PlacementId = i_PlacementId;
         }
 
         /// <summary>Ties the view to the object that owns it.</summary>
@@ -73,7 +71,6 @@ namespace AudienceNetwork
     /// <summary>A full-screen ad; its callbacks are delegate fields.</summary>
     public class InterstitialAd : IDisposable
     {
-        private readonly string m_PlacementId;
         private bool m_IsLoaded;
         private bool m_IsDisposed;
 
@@ -83,7 +80,6 @@ namespace AudienceNetwork
 
         public InterstitialAd(string i_PlacementId)
         {
-            m_PlacementId = i_PlacementId;
         }
 
         /// <summary>Ties the ad to the object that owns it.</summary>

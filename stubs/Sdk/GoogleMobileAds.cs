@@ -49,14 +49,12 @@ namespace GoogleMobileAds.Api
     /// <summary>A banner view: visible unless hidden, on screen once loaded.</summary>
     public class BannerView
     {
-        private readonly string m_AdUnitId;
         private bool m_IsLoaded;
         private bool m_IsVisible = true;
         private bool m_IsDestroyed;
 
         public BannerView(string i_AdUnitId, AdSize i_AdSize, AdPosition i_Position)
         {
-            m_AdUnitId = i_AdUnitId;
         }
 
         public event EventHandler<EventArgs> OnAdLoaded;
@@ -125,13 +123,11 @@ namespace GoogleMobileAds.Api
     /// <summary>A full-screen ad: loaded on request, shown once, then closed by the player.</summary>
     public class InterstitialAd
     {
-        private readonly string m_AdUnitId;
         private bool m_IsLoaded;
         private bool m_IsDestroyed;
 
         public InterstitialAd(string i_AdUnitId)
         {
-            m_AdUnitId = i_AdUnitId;
         }
 
         public event EventHandler<EventArgs> OnAdLoaded;

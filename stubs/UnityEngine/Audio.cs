@@ -26,8 +26,6 @@ namespace UnityEngine
 
         public bool mute { get; set; }
 
-        public float volume { get; set; } = 1f;
-
         public bool isPlaying { get; private set; }
 
         /// <summary>The play position in seconds; stays 0 here.</summary>
@@ -46,11 +44,6 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
         public void PlayOneShot(AudioClip i_Clip)
         {
             PlayOneShot(i_Clip, 1f);
@@ -63,31 +56,20 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The ears of the scene; pause and volume apply to all sound.</summary>
+    /// <summary>The ears of the scene; pause applies to all sound.</summary>
     public class AudioListener : Behaviour
     {
         private static bool m_Pause;
-        private static float m_Volume = 1f;
 
         static AudioListener()
         {
-            Host.Resetting += () =>
-            {
-                m_Pause = false;
-                m_Volume = 1f;
-            };
+            Host.Resetting += () => m_Pause = false;
         }
 
         public static bool pause
         {
             get { return m_Pause; }
             set { m_Pause = value; }
-        }
-
-        public static float volume
-        {
-            get { return m_Volume; }
-            set { m_Volume = value; }
         }
     }
 }

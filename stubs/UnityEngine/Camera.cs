@@ -7,10 +7,6 @@ namespace UnityEngine
         private bool m_IsAspectSet;
         private float m_Aspect;
 
-        private Camera()
-        {
-        }
-
         /// <summary>The first enabled Camera on an active object tagged "MainCamera", or null.</summary>
         public static Camera main
         {

@@ -20,7 +20,7 @@ namespace UnityEngine
     {
         private const int k_MaxDepth = 10;
 
-        public static Object Instantiate(Object i_Original, Transform i_Parent, bool i_WorldSpace, Pose i_Pose)
+        public static Object Instantiate(Object i_Original, Pose i_Pose)
         {
             if (i_Original == null)
             {
@@ -56,16 +56,8 @@ namespace UnityEngine
 
                 clone.name = source.name + "(Clone)";
                 Transform transform = clone.transform;
-                if (i_Pose != null || i_Parent == null)
-                {
-                    transform.position = i_Pose != null ? i_Pose.Position : source.transform.position;
-                    transform.rotation = i_Pose != null ? i_Pose.Rotation : source.transform.rotation;
-                }
-
-                if (i_Parent != null)
-                {
-                    transform.SetParent(i_Parent, i_WorldSpace);
-                }
+                transform.position = i_Pose != null ? i_Pose.Position : source.transform.position;
+                transform.rotation = i_Pose != null ? i_Pose.Rotation : source.transform.rotation;
             }
             finally
             {

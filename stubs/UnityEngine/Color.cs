@@ -36,26 +36,6 @@ namespace UnityEngine
         public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
         public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-        /// <summary>Linear interpolation of every channel, i_T clamped to 0..1.</summary>
-        public static Color Lerp(Color i_A, Color i_B, float i_T)
-        {
-            i_T = Mathf.Clamp01(i_T);
-            return new Color(
-                i_A.r + (i_B.r - i_A.r) * i_T,
-                i_A.g + (i_B.g - i_A.g) * i_T,
-                i_A.b + (i_B.b - i_A.b) * i_T,
-                i_A.a + (i_B.a - i_A.a) * i_T);
-        }
-
-        public static Color operator +(Color i_A, Color i_B) { return new Color(i_A.r + i_B.r, i_A.g + i_B.g, i_A.b + i_B.b, i_A.a + i_B.a); }
-        public static Color operator -(Color i_A, Color i_B) { return new Color(i_A.r - i_B.r, i_A.g - i_B.g, i_A.b - i_B.b, i_A.a - i_B.a); }
-        public static Color operator *(Color i_A, Color i_B) { return new Color(i_A.r * i_B.r, i_A.g * i_B.g, i_A.b * i_B.b, i_A.a * i_B.a); }
-        public static Color operator *(Color i_A, float i_F) { return new Color(i_A.r * i_F, i_A.g * i_F, i_A.b * i_F, i_A.a * i_F); }
-        public static Color operator *(float i_F, Color i_A) { return i_A * i_F; }
-        public static Color operator /(Color i_A, float i_F) { return new Color(i_A.r / i_F, i_A.g / i_F, i_A.b / i_F, i_A.a / i_F); }
 
         /// <summary>Equal when the channels are closer than 1e-5 (as a 4-vector), as in Unity.</summary>
         public static bool operator ==(Color i_A, Color i_B)

@@ -22,12 +22,6 @@ namespace UnityEngine
             get { return m_GameObject.m_Transform; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         internal override string GetName()
         {
             return m_GameObject != null ? m_GameObject.name : base.GetName();
@@ -51,19 +45,9 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type i_Type)
-        {
-            return m_GameObject.GetComponent(i_Type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool i_IncludeInactive = false)
-        {
-            return m_GameObject.GetComponentInChildren<T>(i_IncludeInactive);
         }
 
         public T[] GetComponentsInChildren<T>(bool i_IncludeInactive = false)
@@ -74,21 +58,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return m_GameObject.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string i_MethodName, object i_Value = null, SendMessageOptions i_Options = SendMessageOptions.RequireReceiver)
-        {
-            m_GameObject.SendMessage(i_MethodName, i_Value, i_Options);
-        }
-
-        public void SendMessage(string i_MethodName, SendMessageOptions i_Options)
-        {
-            m_GameObject.SendMessage(i_MethodName, null, i_Options);
-        }
-
-        public void BroadcastMessage(string i_MethodName, object i_Value = null, SendMessageOptions i_Options = SendMessageOptions.RequireReceiver)
-        {
-            m_GameObject.BroadcastMessage(i_MethodName, i_Value, i_Options);
         }
 
         public void BroadcastMessage(string i_MethodName, SendMessageOptions i_Options)
@@ -151,27 +120,6 @@ namespace UnityEngine
             }
 
             return Engine.StartCoroutine(this, i_Routine);
-        }
-
-        public void StopCoroutine(Coroutine i_Routine)
-        {
-            Engine.StopCoroutines(this, i_Routine, null);
-        }
-
-        public void StopCoroutine(IEnumerator i_Routine)
-        {
-            Engine.StopCoroutines(this, null, i_Routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, null, null);
-        }
-
-        /// <summary>Calls the method of that name i_Time (scaled) seconds from now.</summary>
-        public void Invoke(string i_MethodName, float i_Time)
-        {
-            Engine.AddInvoke(this, i_MethodName, i_Time, -1f);
         }
 
         /// <summary>Calls the method of that name in i_Time seconds, then every i_RepeatRate seconds.</summary>

@@ -62,22 +62,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Waits i_Seconds of unscaled time.</summary>
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float m_Until;
-
-        public WaitForSecondsRealtime(float i_Seconds)
-        {
-            m_Until = Time.realtimeSinceStartup + i_Seconds;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return Time.realtimeSinceStartup < m_Until - 1e-5f; }
-        }
-    }
-
     /// <summary>An operation that finishes later (a scene loading); a coroutine yielding it waits for it.</summary>
     public class AsyncOperation : YieldInstruction
     {
@@ -86,12 +70,6 @@ namespace UnityEngine
         public bool isDone
         {
             get { return m_IsDone; }
-        }
-
-        /// <summary>0 until done, then 1.</summary>
-        public float progress
-        {
-            get { return m_IsDone ? 1f : 0f; }
         }
     }
 }

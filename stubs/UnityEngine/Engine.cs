@@ -283,7 +283,7 @@ namespace UnityEngine
 
                 if (component is MonoBehaviour owner)
                 {
-                    StopCoroutines(owner, null, null);
+                    StopCoroutines(owner);
                 }
             }
 
@@ -403,7 +403,7 @@ namespace UnityEngine
         {
             if (i_Component is MonoBehaviour behaviour && behaviour.m_IsAwake && !behaviour.m_IsDestroyed)
             {
-                StopCoroutines(behaviour, null, null);
+                StopCoroutines(behaviour);
                 Call(behaviour, Messages.For(behaviour.GetType()).OnDestroy, null);
             }
         }
@@ -508,13 +508,11 @@ namespace UnityEngine
             return coroutine;
         }
 
-        internal static void StopCoroutines(MonoBehaviour i_Owner, Coroutine i_Coroutine, IEnumerator i_Routine)
+        internal static void StopCoroutines(MonoBehaviour i_Owner)
         {
             foreach (Coroutine coroutine in m_Coroutines)
             {
-                if (coroutine.m_Owner == (object)i_Owner
-                    && (i_Coroutine == null || coroutine == i_Coroutine)
-                    && (i_Routine == null || coroutine.m_Routine == i_Routine))
+                if (coroutine.m_Owner == (object)i_Owner)
                 {
                     coroutine.m_IsDone = true;
                 }
@@ -681,25 +679,12 @@ namespace UnityEngine
             m_Scenes[i_BuildIndex] = new KeyValuePair<string, Action>(i_Name, i_Build);
         }
 
-        internal static int SceneIndexOf(string i_Name)
-        {
-            foreach (KeyValuePair<int, KeyValuePair<string, Action>> scene in m_Scenes)
-            {
-                if (scene.Value.Key == i_Name)
-                {
-                    return scene.Key;
-                }
-            }
-
-            return -1;
-        }
-
         /// <summary>Queues a load for the start of the next frame; null (and an error) for an unknown scene.</summary>
-        internal static AsyncOperation RequestLoad(int i_BuildIndex, string i_Label)
+        internal static AsyncOperation RequestLoad(int i_BuildIndex)
         {
             if (!m_Scenes.ContainsKey(i_BuildIndex))
             {
-                Debug.LogError("Scene '" + i_Label + "' couldn't be loaded because it has not been added to the build settings.");
+                Debug.LogError("Scene '" + i_BuildIndex + "' couldn't be loaded because it has not been added to the build settings.");
                 return null;
             }
 

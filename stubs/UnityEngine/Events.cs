@@ -73,7 +73,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> i_Call) { AddDelegate(i_Call); }
-        public void RemoveListener(UnityAction<T0> i_Call) { RemoveDelegate(i_Call); }
         public void Invoke(T0 i_Arg0) { InvokeEach<UnityAction<T0>>(i_Listener => i_Listener(i_Arg0)); }
     }
 
@@ -81,8 +80,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1> i_Call) { AddDelegate(i_Call); }
-        public void RemoveListener(UnityAction<T0, T1> i_Call) { RemoveDelegate(i_Call); }
         public void Invoke(T0 i_Arg0, T1 i_Arg1) { InvokeEach<UnityAction<T0, T1>>(i_Listener => i_Listener(i_Arg0, i_Arg1)); }
     }
 
@@ -90,8 +87,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1, T2> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2> i_Call) { AddDelegate(i_Call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> i_Call) { RemoveDelegate(i_Call); }
         public void Invoke(T0 i_Arg0, T1 i_Arg1, T2 i_Arg2) { InvokeEach<UnityAction<T0, T1, T2>>(i_Listener => i_Listener(i_Arg0, i_Arg1, i_Arg2)); }
     }
 
@@ -99,8 +94,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2, T3> i_Call) { AddDelegate(i_Call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> i_Call) { RemoveDelegate(i_Call); }
         public void Invoke(T0 i_Arg0, T1 i_Arg1, T2 i_Arg2, T3 i_Arg3) { InvokeEach<UnityAction<T0, T1, T2, T3>>(i_Listener => i_Listener(i_Arg0, i_Arg1, i_Arg2, i_Arg3)); }
     }
 }

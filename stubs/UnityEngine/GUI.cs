@@ -8,11 +8,6 @@ namespace UnityEngine
     {
         private static List<string> m_Labels;
 
-        public static void Label(Rect i_Position, string i_Text)
-        {
-            m_Labels?.Add(i_Text);
-        }
-
         public static void Label(Rect i_Position, string i_Text, GUIStyle i_Style)
         {
             m_Labels?.Add(i_Text);

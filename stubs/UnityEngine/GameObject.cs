@@ -30,11 +30,6 @@ namespace UnityEngine
         private int m_MessageMask;
         private int m_ComponentsVersion;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string i_Name)
         {
             name = i_Name;
@@ -306,21 +301,11 @@ namespace UnityEngine
             checkReceiver(received, i_MethodName, i_Options);
         }
 
-        public void SendMessage(string i_MethodName, SendMessageOptions i_Options)
-        {
-            SendMessage(i_MethodName, null, i_Options);
-        }
-
         /// <summary>SendMessage to this object and each active descendant.</summary>
         public void BroadcastMessage(string i_MethodName, object i_Value = null, SendMessageOptions i_Options = SendMessageOptions.RequireReceiver)
         {
             bool received = activeInHierarchy && broadcast(i_MethodName, i_Value);
             checkReceiver(received, i_MethodName, i_Options);
-        }
-
-        public void BroadcastMessage(string i_MethodName, SendMessageOptions i_Options)
-        {
-            BroadcastMessage(i_MethodName, null, i_Options);
         }
 
         private bool broadcast(string i_MethodName, object i_Value)

@@ -96,47 +96,17 @@ namespace UnityEngine
         /// <summary>A copy of i_Original (a GameObject or component: its whole GameObject hierarchy).</summary>
         public static Object Instantiate(Object i_Original)
         {
-            return Cloner.Instantiate(i_Original, null, false, null);
-        }
-
-        public static Object Instantiate(Object i_Original, Transform i_Parent)
-        {
-            return Cloner.Instantiate(i_Original, i_Parent, false, null);
-        }
-
-        public static Object Instantiate(Object i_Original, Transform i_Parent, bool i_InstantiateInWorldSpace)
-        {
-            return Cloner.Instantiate(i_Original, i_Parent, i_InstantiateInWorldSpace, null);
-        }
-
-        public static Object Instantiate(Object i_Original, Vector3 i_Position, Quaternion i_Rotation)
-        {
-            return Cloner.Instantiate(i_Original, null, true, new Pose(i_Position, i_Rotation));
-        }
-
-        public static Object Instantiate(Object i_Original, Vector3 i_Position, Quaternion i_Rotation, Transform i_Parent)
-        {
-            return Cloner.Instantiate(i_Original, i_Parent, true, new Pose(i_Position, i_Rotation));
+            return Cloner.Instantiate(i_Original, null);
         }
 
         public static T Instantiate<T>(T i_Original) where T : Object
         {
-            return (T)Cloner.Instantiate(i_Original, null, false, null);
-        }
-
-        public static T Instantiate<T>(T i_Original, Transform i_Parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(i_Original, i_Parent, false, null);
+            return (T)Cloner.Instantiate(i_Original, null);
         }
 
         public static T Instantiate<T>(T i_Original, Vector3 i_Position, Quaternion i_Rotation) where T : Object
         {
-            return (T)Cloner.Instantiate(i_Original, null, true, new Pose(i_Position, i_Rotation));
-        }
-
-        public static T Instantiate<T>(T i_Original, Vector3 i_Position, Quaternion i_Rotation, Transform i_Parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(i_Original, i_Parent, true, new Pose(i_Position, i_Rotation));
+            return (T)Cloner.Instantiate(i_Original, new Pose(i_Position, i_Rotation));
         }
 
         /// <summary>The first component of type T on an active object of the loaded scenes (null if none).</summary>

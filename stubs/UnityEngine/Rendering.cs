@@ -36,17 +36,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        /// <summary>The material, possibly shared with other renderers.</summary>
-        public Material sharedMaterial
-        {
-            get { return m_SharedMaterial; }
-            set
-            {
-                m_SharedMaterial = value;
-                m_IsOwnMaterial = false;
-            }
-        }
-
         /// <summary>This renderer's own material: a copy of the shared one made on first access.</summary>
         public Material material
         {
@@ -89,14 +78,6 @@ namespace UnityEngine
     /// <summary>A particle effect; it plays and stops, nothing is drawn.</summary>
     public class ParticleSystem : Component
     {
-        [NonSerialized]
-        private bool m_IsPlaying;
-
-        public bool isPlaying
-        {
-            get { return m_IsPlaying; }
-        }
-
         public bool enableEmission { get; set; } = true;
 
         /// <summary>Seconds one cycle of the effect lasts.</summary>
@@ -104,12 +85,10 @@ namespace UnityEngine
 
         public void Play()
         {
-            m_IsPlaying = true;
         }
 
         public void Stop()
         {
-            m_IsPlaying = false;
         }
     }
 }

@@ -6,12 +6,6 @@ namespace UnityEngine
     /// <summary>Assets by path, from the table the host fills (Host.RegisterResource).</summary>
     public static class Resources
     {
-        /// <summary>The asset at i_Path, or null.</summary>
-        public static Object Load(string i_Path)
-        {
-            return Engine.LoadResource(i_Path);
-        }
-
         /// <summary>The asset at i_Path as a T (for a prefab and a component type: that component of it), or null.</summary>
         public static T Load<T>(string i_Path) where T : Object
         {

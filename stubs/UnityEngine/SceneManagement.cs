@@ -37,23 +37,13 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int i_SceneBuildIndex)
         {
-            Engine.RequestLoad(i_SceneBuildIndex, i_SceneBuildIndex.ToString());
-        }
-
-        public static void LoadScene(string i_SceneName)
-        {
-            Engine.RequestLoad(Engine.SceneIndexOf(i_SceneName), i_SceneName);
+            Engine.RequestLoad(i_SceneBuildIndex);
         }
 
         /// <summary>Queues the load; the operation is done once the scene is loaded (null for an unknown scene).</summary>
         public static AsyncOperation LoadSceneAsync(int i_SceneBuildIndex)
         {
-            return Engine.RequestLoad(i_SceneBuildIndex, i_SceneBuildIndex.ToString());
-        }
-
-        public static AsyncOperation LoadSceneAsync(string i_SceneName)
-        {
-            return Engine.RequestLoad(Engine.SceneIndexOf(i_SceneName), i_SceneName);
+            return Engine.RequestLoad(i_SceneBuildIndex);
         }
     }
 }

@@ -18,63 +18,9 @@ namespace UnityEngine
         }
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-        public static Vector2 one { get { return new Vector2(1f, 1f); } }
-        public static Vector2 up { get { return new Vector2(0f, 1f); } }
-        public static Vector2 down { get { return new Vector2(0f, -1f); } }
-        public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-        public static Vector2 right { get { return new Vector2(1f, 0f); } }
-
-        /// <summary>The length of the vector.</summary>
-        public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
-
-        /// <summary>The squared length of the vector.</summary>
-        public float sqrMagnitude { get { return x * x + y * y; } }
-
-        /// <summary>This vector with length 1, or zero when it is too short to normalize.</summary>
-        public Vector2 normalized
-        {
-            get
-            {
-                float length = magnitude;
-                return length > 1E-05f ? this / length : zero;
-            }
-        }
-
-        public static float Distance(Vector2 i_A, Vector2 i_B)
-        {
-            return (i_A - i_B).magnitude;
-        }
-
-        /// <summary>Linear interpolation, i_T clamped to 0..1.</summary>
-        public static Vector2 Lerp(Vector2 i_A, Vector2 i_B, float i_T)
-        {
-            i_T = Mathf.Clamp01(i_T);
-            return new Vector2(i_A.x + (i_B.x - i_A.x) * i_T, i_A.y + (i_B.y - i_A.y) * i_T);
-        }
-
-        /// <summary>Component-wise product.</summary>
-        public static Vector2 Scale(Vector2 i_A, Vector2 i_B)
-        {
-            return new Vector2(i_A.x * i_B.x, i_A.y * i_B.y);
-        }
-
-        public static float Dot(Vector2 i_A, Vector2 i_B)
-        {
-            return i_A.x * i_B.x + i_A.y * i_B.y;
-        }
 
         public static Vector2 operator +(Vector2 i_A, Vector2 i_B) { return new Vector2(i_A.x + i_B.x, i_A.y + i_B.y); }
-        public static Vector2 operator -(Vector2 i_A, Vector2 i_B) { return new Vector2(i_A.x - i_B.x, i_A.y - i_B.y); }
-        public static Vector2 operator -(Vector2 i_A) { return new Vector2(-i_A.x, -i_A.y); }
-        public static Vector2 operator *(Vector2 i_A, float i_D) { return new Vector2(i_A.x * i_D, i_A.y * i_D); }
-        public static Vector2 operator *(float i_D, Vector2 i_A) { return new Vector2(i_A.x * i_D, i_A.y * i_D); }
-        public static Vector2 operator /(Vector2 i_A, float i_D) { return new Vector2(i_A.x / i_D, i_A.y / i_D); }
 
-        /// <summary>Equal when closer than 1e-5, as in Unity.</summary>
-        public static bool operator ==(Vector2 i_A, Vector2 i_B) { return (i_A - i_B).sqrMagnitude < 9.99999944E-11f; }
-        public static bool operator !=(Vector2 i_A, Vector2 i_B) { return !(i_A == i_B); }
-
-        public static implicit operator Vector3(Vector2 i_V) { return new Vector3(i_V.x, i_V.y, 0f); }
         public static implicit operator Vector2(Vector3 i_V) { return new Vector2(i_V.x, i_V.y); }
 
         public bool Equals(Vector2 i_Other) { return x.Equals(i_Other.x) && y.Equals(i_Other.y); }
@@ -106,10 +52,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
-        public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 
         /// <summary>The length of the vector.</summary>
         public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
@@ -127,11 +69,6 @@ namespace UnityEngine
             }
         }
 
-        public static float Distance(Vector3 i_A, Vector3 i_B)
-        {
-            return (i_A - i_B).magnitude;
-        }
-
         /// <summary>Linear interpolation, i_T clamped to 0..1.</summary>
         public static Vector3 Lerp(Vector3 i_A, Vector3 i_B, float i_T)
         {
@@ -145,14 +82,8 @@ namespace UnityEngine
             return new Vector3(i_A.x * i_B.x, i_A.y * i_B.y, i_A.z * i_B.z);
         }
 
-        public static float Dot(Vector3 i_A, Vector3 i_B)
-        {
-            return i_A.x * i_B.x + i_A.y * i_B.y + i_A.z * i_B.z;
-        }
-
         public static Vector3 operator +(Vector3 i_A, Vector3 i_B) { return new Vector3(i_A.x + i_B.x, i_A.y + i_B.y, i_A.z + i_B.z); }
         public static Vector3 operator -(Vector3 i_A, Vector3 i_B) { return new Vector3(i_A.x - i_B.x, i_A.y - i_B.y, i_A.z - i_B.z); }
-        public static Vector3 operator -(Vector3 i_A) { return new Vector3(-i_A.x, -i_A.y, -i_A.z); }
         public static Vector3 operator *(Vector3 i_A, float i_D) { return new Vector3(i_A.x * i_D, i_A.y * i_D, i_A.z * i_D); }
         public static Vector3 operator *(float i_D, Vector3 i_A) { return new Vector3(i_A.x * i_D, i_A.y * i_D, i_A.z * i_D); }
         public static Vector3 operator /(Vector3 i_A, float i_D) { return new Vector3(i_A.x / i_D, i_A.y / i_D, i_A.z / i_D); }

@@ -46,11 +46,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone
-        {
-            get { return m_IsDone; }
-        }
-
         /// <summary>The body as UTF-8 text (empty until done).</summary>
         public string text
         {

@@ -21,21 +21,10 @@ namespace UnityEngine
         protected abstract void SetKeyValuePair(K k, V v);
 
         /// <summary>
-        /// The getter throws KeyNotFoundException for a missing key; the setter goes through
-        /// SetKeyValuePair, after making the list when it is still null.
+        /// Goes through SetKeyValuePair, after making the list when it is still null.
         /// </summary>
         public V this[K i_Key]
         {
-            get
-            {
-                V value;
-                if (!TryGetValue(i_Key, out value))
-                {
-                    throw new KeyNotFoundException("UnityDictionaryCustom @ Key not found: " + i_Key);
-                }
-
-                return value;
-            }
             set
             {
                 if (KeyValuePairs == null)
