@@ -413,7 +413,7 @@ public class RuleTests
                 Assert.Equal(3, player.JumpLengthManual);
                 break;
             case 4:
-                Assert.Equal(Enums.ClimbDirectionEnum.Up, player.ClimbDirection);
+                Assert.Equal(Enums.ClimbDirectionEnum.Down, player.ClimbDirection);
                 break;
             case 5:
                 Assert.Equal(180f, Camera.main.transform.eulerAngles.z, 1);
@@ -425,6 +425,29 @@ public class RuleTests
                 Assert.False(bomb.IsVisible);
                 break;
         }
+    }
+
+    [Fact]
+    public void ChangeDirection_TheCameraFollowsTheBallUpThenDownToTheFinish()
+    {
+        Game.Start();
+        Game.BuyLevel(4);
+        Game.LoadLevel(4);
+        PlayerController player = Game.Player;
+        Transform camera = Camera.main.transform;
+        float atPickup = 0f;
+        bool isInView = true;
+
+        Assert.True(Game.PlayUntil(() =>
+        {
+            float y = Camera.main.WorldToViewportPoint(player.transform.position).y;
+            isInView &= y >= 0f && y <= 1f;
+            atPickup = player.ClimbDirection == Enums.ClimbDirectionEnum.Up ? camera.position.y : atPickup;
+            return Game.IsMenu(Game.GUI.MenuItems.GameWon);
+        }));
+
+        Assert.True(isInView);
+        Assert.True(camera.position.y < atPickup - 0.4f, camera.position.y + " after " + atPickup);
     }
 
     [Fact]

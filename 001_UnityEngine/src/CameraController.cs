@@ -93,7 +93,7 @@ public class CameraController : MonoBehaviour
             m_MaxYOffset = 0;
 
         }
-        else if (m_PlayerController.ClimbDirection == Enums.ClimbDirectionEnum.Stopped)
+        else if (m_PlayerController.ClimbDirection == Enums.ClimbDirectionEnum.Up)
         {
             if (m_MaxYTarget < yTarget)
                 m_MaxYTarget = yTarget;
@@ -162,7 +162,7 @@ public class CameraController : MonoBehaviour
             // The extra speed holds only for this frame, since LateUpdate resets LerpSpeed first.
             LerpSpeed += 20;
         }
-        else if (m_PlayerController.ClimbDirection == Enums.ClimbDirectionEnum.Stopped)
+        else if (m_PlayerController.ClimbDirection == Enums.ClimbDirectionEnum.Up)
         {
             if (m_MinYTarget > yTarget)
                 m_MinYTarget = yTarget;

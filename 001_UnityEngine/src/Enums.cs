@@ -7,5 +7,5 @@ using UnityEngine;
 public static class Enums
 {
     public enum JumpDirectionEnum { Left, Right }
-    public enum ClimbDirectionEnum { Up, Down, Stopped }
+    public enum ClimbDirectionEnum { Up, Down }
 }

@@ -12,6 +12,7 @@ public static partial class GameScenes
     private const float k_FirstBrickY = 14f;
     private const float k_BrickStepY = 0.5f;
     private const int k_FirstSpikeBrick = 9;
+    private const int k_ChangeDirectionBrick = 3;
     private const int k_HighScorePlatforms = 4;
     private const int k_HighScorePlatformBricks = 7;
     private const float k_BallScale = 1f;
@@ -22,6 +23,7 @@ public static partial class GameScenes
     /// Level n: a zigzag path of 16 + 4n bricks climbing from (-5, 14), a star on brick 2, the
     /// level's special item on bricks 3-5 (level 9: an enemy ball over brick 11), spikes from
     /// brick 9 on and the finish on the last brick (bricks are numbered from 1 in path order).
+    /// Level 4's path heads down after its ChangeDirection item, to end at height 14.
     /// </summary>
     private static void buildLevel(int i_LevelId)
     {
@@ -34,7 +36,9 @@ public static partial class GameScenes
         GameObject layoutRoot = newRoot("LevelLayout");
         layoutRoot.tag = "LevelLayout";
         LevelLayout layout = layoutRoot.AddComponent<LevelLayout>();
-        List<BrickObject> bricks = buildLevelPath(layoutRoot.transform, 16 + 4 * i_LevelId, m_BrickTopColors[i_LevelId], m_BrickSideColors[i_LevelId]);
+        int bricksCount = 16 + 4 * i_LevelId;
+        int topBrick = i_LevelId == 4 ? k_ChangeDirectionBrick : bricksCount;
+        List<BrickObject> bricks = buildLevelPath(layoutRoot.transform, bricksCount, topBrick, m_BrickTopColors[i_LevelId], m_BrickSideColors[i_LevelId]);
         fillLayout(layout, bricks);
         for (int i = 0; i < bricks.Count; i++)
         {
@@ -65,14 +69,15 @@ public static partial class GameScenes
 
     /// <summary>
     /// The level's bricks under Platform children of the layout: platforms of 6-8 bricks, each
-    /// brick one unit across and half a unit above the last, every platform turning back.
+    /// brick one unit across and half a unit above the last (below, after brick i_TopBrick),
+    /// every platform turning back. The lowest brick is at k_FirstBrickY.
     /// </summary>
-    private static List<BrickObject> buildLevelPath(Transform i_Layout, int i_BricksCount, Color i_TopColor, Color i_SideColor)
+    private static List<BrickObject> buildLevelPath(Transform i_Layout, int i_BricksCount, int i_TopBrick, Color i_TopColor, Color i_SideColor)
     {
         List<BrickObject> bricks = new List<BrickObject>();
         int platformsCount = (i_BricksCount + 7) / 8;
         float x = k_FirstBrickX;
-        float y = k_FirstBrickY;
+        float y = k_FirstBrickY + Mathf.Max(0, i_BricksCount + 1 - 2 * i_TopBrick) * k_BrickStepY;
         int direction = 1;
         for (int p = 0; p < platformsCount; p++)
         {
@@ -86,7 +91,7 @@ public static partial class GameScenes
                 if (bricks.Count > 0)
                 {
                     x += direction;
-                    y += k_BrickStepY;
+                    y += bricks.Count < i_TopBrick ? k_BrickStepY : -k_BrickStepY;
                 }
 
                 BrickObject brick = newBrick("Brick" + (bricks.Count + 1), platformObject.transform, new Vector3(x, y, 0f), i_TopColor, i_SideColor);
@@ -163,7 +168,7 @@ public static partial class GameScenes
                 addItem(i_Bricks, 3, newCollectible<ChangeJumpHeight>("ChangeJumpHeight", parent, Color.cyan));
                 break;
             case 4:
-                addItem(i_Bricks, 3, newCollectible<ChangeDirection>("ChangeDirection", parent, Color.magenta));
+                addItem(i_Bricks, k_ChangeDirectionBrick, newCollectible<ChangeDirection>("ChangeDirection", parent, Color.magenta));
                 break;
             case 5:
                 addItem(i_Bricks, 3, newCollectible<Camera180>("Camera180", parent, Color.blue));
@@ -297,6 +302,8 @@ public static partial class GameScenes
 
         WorldGenerator generator = managerRoot.AddComponent<WorldGenerator>();
         generator.PlatformsManager = platformsManager;
+        // No stage offers ChangeDirection: heading down needs a path down, and PlatformsManager
+        // recycles the platforms only upward.
         generator.LevelMapList = new List<LevelMap>
         {
             newLevelMap(0, 3, 1, eObstaclesType.Spikes, 0, new Color(0.6f, 0.95f, 0.85f), new Color(0.25f, 0.65f, 0.55f)),
@@ -305,7 +312,7 @@ public static partial class GameScenes
                 new Color(0.98f, 0.8f, 0.4f), new Color(0.75f, 0.45f, 0.15f)),
             newLevelMap(10, 1000, 3, eObstaclesType.Spikes | eObstaclesType.SpikesUpDown,
                 eCollectiblesType.SpeedUp | eCollectiblesType.SpeedNormal | eCollectiblesType.X2Jump | eCollectiblesType.NormalJump
-                | eCollectiblesType.ChangeDirection | eCollectiblesType.Camera180,
+                | eCollectiblesType.Camera180,
                 new Color(0.85f, 0.7f, 0.98f), new Color(0.45f, 0.25f, 0.7f))
         };
 

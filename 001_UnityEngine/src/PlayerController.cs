@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
     public float JumpHeightManual = 1.5f;
     public float JumpHeightManualOrginal;
 
-    public Enums.ClimbDirectionEnum ClimbDirection = Enums.ClimbDirectionEnum.Stopped;
+    public Enums.ClimbDirectionEnum ClimbDirection = Enums.ClimbDirectionEnum.Up;
     public bool IsFalling;
     #endregion
 

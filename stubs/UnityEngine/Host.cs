@@ -145,7 +145,9 @@ namespace UnityEngine
             if (player != null)
             {
                 Vector3 position = player.transform.position;
-                screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "[player] ({0:F2}, {1:F2}, {2:F2})", position.x, position.y, position.z));
+                Vector3 viewport = Camera.main.WorldToViewportPoint(position);
+                screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "[player] ({0:F2}, {1:F2}, {2:F2}) viewport ({3:F2}, {4:F2})",
+                    position.x, position.y, position.z, viewport.x, viewport.y));
             }
 
             return screen.ToString();
