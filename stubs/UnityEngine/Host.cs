@@ -106,7 +106,7 @@ namespace UnityEngine
         /// <summary>
         /// What a player sees, one item a line: on-screen UI Texts, "[button] Name" (with " (disabled)"),
         /// "[image] SpriteName" for Images that show a sprite,
-        /// "[world] text" for TextMeshes, "[gui] text" for OnGUI labels and "[player] (x, y, z)".
+        /// "[world] text" for TextMeshes, "[gui] text" for OnGUI labels and "[player] (x, y, z) viewport (x, y)".
         /// </summary>
         public static string PrintScreen()
         {
@@ -150,7 +150,9 @@ namespace UnityEngine
             if (player != null)
             {
                 Vector3 position = player.transform.position;
-                screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "[player] ({0:F2}, {1:F2}, {2:F2})", position.x, position.y, position.z));
+                Vector3 viewport = Camera.main.WorldToViewportPoint(position);
+                screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "[player] ({0:F2}, {1:F2}, {2:F2}) viewport ({3:F2}, {4:F2})",
+                    position.x, position.y, position.z, viewport.x, viewport.y));
             }
 
             return screen.ToString();
