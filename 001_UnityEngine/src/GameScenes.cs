@@ -19,33 +19,6 @@ public static partial class GameScenes
     private const float k_MessageBoxTemplateX = 5000f;
 
     /// <summary>
-    /// Brick colours per scene, in LevelSettings order: StartLevel, Level1..Level10, HighScore.
-    /// </summary>
-    private static readonly Color[] m_BrickTopColors =
-    {
-        new Color(0.95f, 0.95f, 0.95f), new Color(0.98f, 0.85f, 0.35f), new Color(0.55f, 0.85f, 0.95f),
-        new Color(0.65f, 0.9f, 0.5f), new Color(0.95f, 0.6f, 0.6f), new Color(0.8f, 0.65f, 0.95f),
-        new Color(0.95f, 0.75f, 0.45f), new Color(0.5f, 0.8f, 0.75f), new Color(0.9f, 0.9f, 0.55f),
-        new Color(0.7f, 0.75f, 0.95f), new Color(0.95f, 0.55f, 0.8f), new Color(0.6f, 0.95f, 0.85f)
-    };
-
-    private static readonly Color[] m_BrickSideColors =
-    {
-        new Color(0.6f, 0.6f, 0.6f), new Color(0.75f, 0.55f, 0.15f), new Color(0.2f, 0.5f, 0.7f),
-        new Color(0.3f, 0.6f, 0.25f), new Color(0.7f, 0.25f, 0.25f), new Color(0.5f, 0.3f, 0.7f),
-        new Color(0.7f, 0.45f, 0.15f), new Color(0.2f, 0.5f, 0.45f), new Color(0.6f, 0.6f, 0.2f),
-        new Color(0.35f, 0.4f, 0.7f), new Color(0.7f, 0.2f, 0.5f), new Color(0.25f, 0.65f, 0.55f)
-    };
-
-    private static readonly Color[] m_BackgroundColors =
-    {
-        new Color(0.15f, 0.15f, 0.2f), new Color(0.2f, 0.15f, 0.1f), new Color(0.1f, 0.15f, 0.2f),
-        new Color(0.1f, 0.2f, 0.1f), new Color(0.2f, 0.1f, 0.1f), new Color(0.15f, 0.1f, 0.2f),
-        new Color(0.2f, 0.15f, 0.05f), new Color(0.05f, 0.2f, 0.2f), new Color(0.2f, 0.2f, 0.05f),
-        new Color(0.1f, 0.1f, 0.25f), new Color(0.25f, 0.05f, 0.15f), new Color(0.05f, 0.15f, 0.15f)
-    };
-
-    /// <summary>
     /// The stars art, blank sprites named after StarsChanger's fields, shared by the HUD and the
     /// level selection: StarsNormal, StarsLeft, StarsMiddle, StarsRight, StarsLeftRight, StarsFull.
     /// </summary>
@@ -106,9 +79,6 @@ public static partial class GameScenes
             setting.LevelName = sceneNames[i];
             setting.LevelMusic = new AudioClip[] { newBlankClip(sceneNames[i]) };
             setting.IsEnabled = true;
-            setting.BrickTopColor = m_BrickTopColors[i];
-            setting.BrickColor = m_BrickSideColors[i];
-            setting.BackgroundColor = m_BackgroundColors[i];
             configuration.LevelSettings.Add(setting);
         }
 
@@ -156,8 +126,8 @@ public static partial class GameScenes
         // GameManager: the RequireComponent of GameManager adds MyEveryPlay and GoogleAnalyticsV4
         // before it.
         GameManager gameManager = gameManagerRoot.AddComponent<GameManager>();
-        MyEveryPlay everyPlay = gameManagerRoot.GetComponent<MyEveryPlay>() ?? gameManagerRoot.AddComponent<MyEveryPlay>();
-        GoogleAnalyticsV4 googleAnalytics = gameManagerRoot.GetComponent<GoogleAnalyticsV4>() ?? gameManagerRoot.AddComponent<GoogleAnalyticsV4>();
+        MyEveryPlay everyPlay = gameManagerRoot.GetComponent<MyEveryPlay>();
+        GoogleAnalyticsV4 googleAnalytics = gameManagerRoot.GetComponent<GoogleAnalyticsV4>();
         gameManagerRoot.AddComponent<Constants>();
 
         AudioSource musicSource = gameManagerRoot.AddComponent<AudioSource>();
@@ -358,7 +328,6 @@ public static partial class GameScenes
         gui.MenuItems.Revive = buildReviveMenu(i_Menus, gui);
         gui.MenuItems.Store = buildStoreMenu(i_Menus, gui);
         gui.MenuItems.Help = buildHelpMenu(i_Menus, i_Parts);
-        gui.MenuItems.ModeSelection = buildModeSelectionMenu(i_Menus, gui);
     }
 
     /// <summary>
@@ -480,11 +449,10 @@ public static partial class GameScenes
     private static Level newLevelEntry(int i_LevelId, Transform i_Parent, float i_Y)
     {
         GameObject entry = newUi("Level" + i_LevelId, i_Parent, 0, i_Y);
-        entry.AddComponent<Image>().color = m_BrickTopColors[i_LevelId];
+        entry.AddComponent<Image>();
         entry.AddComponent<Button>();
         Level level = entry.AddComponent<Level>();
         level.LevelID = i_LevelId;
-        level.BackgroundColorConfig = m_BackgroundColors[i_LevelId];
         level.LevelText = newText("LevelText", entry.transform, -360, 0, "Level " + i_LevelId);
         level.BestScore = newText("BestScore", entry.transform, -60, 25, "Best Score: 0%");
         level.TotalAttempts = newText("TotalAttempts", entry.transform, -60, -25, "Total Attempts: 0");
@@ -674,16 +642,6 @@ public static partial class GameScenes
         newButton("ReplayButton", t, -260, -360, "Replay", everyPlay.PlayerLastRecording);
         newButton("ShareReplayButton", t, 260, -360, "Share replay", everyPlay.ShowSharingModal);
         newButton("BackButton", t, 0, -800, "Back", gui.OpenPreviousMenuItemWithFade);
-        return menu;
-    }
-
-    private static MenuGameObject buildModeSelectionMenu(Transform i_Menus, GameManagerGUI i_Gui)
-    {
-        MenuGameObject menu = newMenu("ModeSelection", i_Menus, false);
-        Transform t = menu.transform;
-        newText("Title", t, 0, 600, "Choose a mode");
-        newButton("LevelsButton", t, 0, 150, "Levels", i_Gui.ShowLevelSelectionScreen);
-        newButton("HighScoreButton", t, 0, -50, "Endless", () => i_Gui.LoadLevel(Constants.HighScoreLevelID));
         return menu;
     }
     #endregion

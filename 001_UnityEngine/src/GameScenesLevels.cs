@@ -38,7 +38,7 @@ public static partial class GameScenes
         LevelLayout layout = layoutRoot.AddComponent<LevelLayout>();
         int bricksCount = 16 + 4 * i_LevelId;
         int topBrick = i_LevelId == 4 ? k_ChangeDirectionBrick : bricksCount;
-        List<BrickObject> bricks = buildLevelPath(layoutRoot.transform, bricksCount, topBrick, m_BrickTopColors[i_LevelId], m_BrickSideColors[i_LevelId]);
+        List<BrickObject> bricks = buildLevelPath(layoutRoot.transform, bricksCount, topBrick);
         fillLayout(layout, bricks);
         for (int i = 0; i < bricks.Count; i++)
         {
@@ -72,7 +72,7 @@ public static partial class GameScenes
     /// brick one unit across and half a unit above the last (below, after brick i_TopBrick),
     /// every platform turning back. The lowest brick is at k_FirstBrickY.
     /// </summary>
-    private static List<BrickObject> buildLevelPath(Transform i_Layout, int i_BricksCount, int i_TopBrick, Color i_TopColor, Color i_SideColor)
+    private static List<BrickObject> buildLevelPath(Transform i_Layout, int i_BricksCount, int i_TopBrick)
     {
         List<BrickObject> bricks = new List<BrickObject>();
         int platformsCount = (i_BricksCount + 7) / 8;
@@ -94,7 +94,7 @@ public static partial class GameScenes
                     y += bricks.Count < i_TopBrick ? k_BrickStepY : -k_BrickStepY;
                 }
 
-                BrickObject brick = newBrick("Brick" + (bricks.Count + 1), platformObject.transform, new Vector3(x, y, 0f), i_TopColor, i_SideColor);
+                BrickObject brick = newBrick("Brick" + (bricks.Count + 1), platformObject.transform, new Vector3(x, y, 0f));
                 platform.BricksList.Add(brick);
                 bricks.Add(brick);
             }
@@ -107,20 +107,20 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// A brick: BrickObject, Collider and the side colour's MeshRenderer, with a child "Top"
-    /// holding the top colour's MeshRenderer.
+    /// A brick: BrickObject, Collider and the side's MeshRenderer, with a child "Top"
+    /// holding the top's MeshRenderer (PlatformsManager colours them).
     /// </summary>
-    private static BrickObject newBrick(string i_Name, Transform i_Parent, Vector3 i_LocalPosition, Color i_TopColor, Color i_SideColor)
+    private static BrickObject newBrick(string i_Name, Transform i_Parent, Vector3 i_LocalPosition)
     {
         GameObject brickObject = newObject(i_Name, i_Parent);
         brickObject.transform.localPosition = i_LocalPosition;
         BrickObject brick = brickObject.AddComponent<BrickObject>();
         brickObject.AddComponent<Collider>();
-        brickObject.AddComponent<MeshRenderer>().material.color = i_SideColor;
+        brickObject.AddComponent<MeshRenderer>();
         GameObject top = newObject("Top", brickObject.transform);
         top.transform.localPosition = new Vector3(0f, 0.5f, 0f);
         top.transform.localScale = new Vector3(1f, 0.05f, 1f);
-        top.AddComponent<MeshRenderer>().material.color = i_TopColor;
+        top.AddComponent<MeshRenderer>();
         return brick;
     }
 
@@ -265,7 +265,6 @@ public static partial class GameScenes
     /// </summary>
     private static void buildHighScore()
     {
-        int settingsIndex = k_NumberOfLevels + 1;
         GameObject levelInit = newRoot("LevelInit");
         levelInit.AddComponent<LevelInit>();
         GameObject events = newRoot("JumpyEvents");
@@ -278,8 +277,7 @@ public static partial class GameScenes
         // The ball starts on a brick of its own, below the first platform, so the generator never
         // puts an item under it.
         List<BrickObject> bricks = new List<BrickObject>();
-        bricks.Add(newBrick("StartBrick", managerRoot.transform, new Vector3(-4f, k_FirstBrickY - k_BrickStepY, 0f),
-            m_BrickTopColors[settingsIndex], m_BrickSideColors[settingsIndex]));
+        bricks.Add(newBrick("StartBrick", managerRoot.transform, new Vector3(-4f, k_FirstBrickY - k_BrickStepY, 0f)));
         float platformHeight = k_HighScorePlatformBricks * k_BrickStepY;
         for (int p = 0; p < k_HighScorePlatforms; p++)
         {
@@ -289,8 +287,7 @@ public static partial class GameScenes
             for (int b = 0; b < k_HighScorePlatformBricks; b++)
             {
                 float x = p % 2 == 0 ? -3 + b : 2 - b;
-                BrickObject brick = newBrick("Brick" + (b + 1), platformObject.transform, new Vector3(x, b * k_BrickStepY, 0f),
-                    m_BrickTopColors[settingsIndex], m_BrickSideColors[settingsIndex]);
+                BrickObject brick = newBrick("Brick" + (b + 1), platformObject.transform, new Vector3(x, b * k_BrickStepY, 0f));
                 platform.BricksList.Add(brick);
                 bricks.Add(brick);
             }
@@ -329,7 +326,6 @@ public static partial class GameScenes
         generator.X2JumpPool = new List<ChangeJumpHeight>();
         generator.NormalJumppPool = new List<ChangeJumpHeight>();
         generator.Camera180Pool = new List<Camera180>();
-        generator.ChangeDirectionPool = new List<ChangeDirection>();
         for (int i = 0; i < 6; i++)
         {
             generator.CoinsPool.Add(newCoin(pools));
@@ -350,12 +346,11 @@ public static partial class GameScenes
             normalJump.JumpLengthManual = 2;
             generator.NormalJumppPool.Add(normalJump);
             generator.Camera180Pool.Add(newCollectible<Camera180>("Camera180", pools, Color.blue));
-            generator.ChangeDirectionPool.Add(newCollectible<ChangeDirection>("ChangeDirection", pools, Color.magenta));
         }
 
         for (int i = 0; i < pools.childCount; i++)
         {
-            setLayer(pools.GetChild(i).gameObject, "Hidden");
+            pools.GetChild(i).gameObject.SetLayerRecursively("Hidden");
         }
 
         // The tutorial hint starts on the first brick the ball jumps to, so no spike lands there
@@ -487,10 +482,10 @@ public static partial class GameScenes
         handler.CollectibleToActivate = new Collectible[0];
         handler.GameObjectToHide = new GameObject[0];
         T collectible = item.AddComponent<T>();
-        LabelsHandler labels = item.GetComponent<LabelsHandler>() ?? item.AddComponent<LabelsHandler>();
+        LabelsHandler labels = item.GetComponent<LabelsHandler>();
         labels.GameObjects = new GameObjectExtended[0];
         collectible.Parts = new GameObject[] { newModel(item.transform, new Vector3(0f, 0.5f, 0f), new Vector3(0.5f, 0.5f, 0.5f), i_Color) };
-        setLayer(item, "Collectible");
+        item.SetLayerRecursively("Collectible");
         return collectible;
     }
 
@@ -512,7 +507,7 @@ public static partial class GameScenes
             spikes.AddComponent<SpikesUpDownAnimation>();
         }
 
-        setLayer(spikes, "Enemy");
+        spikes.SetLayerRecursively("Enemy");
         return obstacle;
     }
 
@@ -523,15 +518,6 @@ public static partial class GameScenes
         model.transform.localScale = i_LocalScale;
         model.AddComponent<MeshRenderer>().material.color = i_Color;
         return model;
-    }
-
-    private static void setLayer(GameObject i_GameObject, string i_LayerName)
-    {
-        i_GameObject.layer = LayerMask.NameToLayer(i_LayerName);
-        for (int i = 0; i < i_GameObject.transform.childCount; i++)
-        {
-            setLayer(i_GameObject.transform.GetChild(i).gameObject, i_LayerName);
-        }
     }
     #endregion
 }

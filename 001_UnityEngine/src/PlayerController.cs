@@ -45,7 +45,6 @@ public class PlayerController : MonoBehaviour
 
     private BrickObject m_CurrentBrick;
     private BrickObject m_TargetBrick;
-    private Platform m_CurrentPlatform;
     private Vector3 m_JumpStartPosition;
     private float m_JumpHeight;
     private float m_JumpDuration;
@@ -171,7 +170,6 @@ public class PlayerController : MonoBehaviour
         }
 
         m_CurrentBrick = i_BrickObject;
-        m_CurrentPlatform = i_BrickObject.GetComponentInParent<Platform>();
         m_IsAtLastBrick = isLastBrick(i_BrickObject);
         transform.position = getBallPosition(i_BrickObject);
     }
@@ -272,13 +270,6 @@ public class PlayerController : MonoBehaviour
         JumpyEvents.OnJumpStopped.InvokeSafe();
         JumpyEvents.OnLandedOnBrick.InvokeSafe(i_BrickObject);
 
-        Platform platform = i_BrickObject.GetComponentInParent<Platform>();
-        if (platform != m_CurrentPlatform)
-        {
-            m_CurrentPlatform = platform;
-            JumpyEvents.OnPlatformChanged?.Invoke(platform, ClimbDirection);
-        }
-
         JumpyEvents.UpdateScorePrecentage.InvokeSafe(ScoreManager.Instance.CalculateLevelCompletePrecentage(i_BrickObject));
 
         // Checked after the events, as the high score level's path grows while a landing is
@@ -341,16 +332,10 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the color of the selected character; without the store (menu not found) the color
-    /// stays.
+    /// Takes the color of the selected character.
     /// </summary>
     private void updateCharacterColor()
     {
-        if (m_MeshRenderer == null || StoreManager.Instance == null || GameManager.Instance == null)
-        {
-            return;
-        }
-
         List<StoreItem> characters = StoreManager.Instance.Characters;
         int characterIndex = GameManager.Instance.GeneralGameData.CharacterSelectedIndex;
         if (characters != null && characterIndex >= 0 && characterIndex < characters.Count)
