@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +16,50 @@ internal static class Game
 {
     public static string SaveDir;
 
-    /// <summary>A new world: the host reset, the game's plain singletons dropped, then scene 0.</summary>
-    public static void Start(string i_SaveDir = null, string i_AdsUrl = null)
+    /// <summary>
+    /// The tests' ads server: a loopback port the listener bound itself and keeps for the whole run, so no
+    /// other process can take it; it answers every request with m_AdsBits.
+    /// </summary>
+    private static readonly TcpListener m_AdsServer = startAdsServer();
+    private static volatile string m_AdsBits;
+    private static int m_AdsAnswers;
+    private static int m_AdsAnswersAtStart;
+
+    private static TcpListener startAdsServer()
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        new Thread(() =>
+        {
+            while (true)
+            {
+                try
+                {
+                    using TcpClient client = server.AcceptTcpClient();
+                    NetworkStream stream = client.GetStream();
+                    StreamReader request = new StreamReader(stream);
+                    while (!string.IsNullOrEmpty(request.ReadLine()))
+                    {
+                    }
+
+                    byte[] body = Encoding.ASCII.GetBytes(m_AdsBits);
+                    stream.Write(Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n"));
+                    stream.Write(body);
+                    Interlocked.Increment(ref m_AdsAnswers);
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }) { IsBackground = true }.Start();
+        return server;
+    }
+
+    /// <summary>
+    /// A new world: the host reset, the game's plain singletons dropped, then scene 0, with the tests' ads server
+    /// answering i_AdsBits. i_BeforeStart runs once the scenes and resources are registered, before scene 0 wakes.
+    /// </summary>
+    public static void Start(string i_SaveDir = null, string i_AdsBits = "11111111", Action i_BeforeStart = null)
     {
         Host.Reset();
         const BindingFlags k_Static = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
@@ -27,28 +73,29 @@ internal static class Game
         typeof(MyDebug.debug).GetField("logindex", k_Static).SetValue(null, 1);
         SaveDir = i_SaveDir ?? Directory.CreateTempSubdirectory("jumpy-test").FullName;
         Host.PersistentDataPath = SaveDir;
-        Constants.AdsNetworksBitsURL = i_AdsUrl ?? "http://127.0.0.1:9/AdsNetworks";
+        m_AdsBits = i_AdsBits;
+        m_AdsAnswersAtStart = m_AdsAnswers;
+        Constants.AdsNetworksBitsURL = $"http://127.0.0.1:{((IPEndPoint)m_AdsServer.LocalEndpoint).Port}/AdsNetworks";
         GameScenes.Register();
+        i_BeforeStart?.Invoke();
         Host.Start();
         Host.Step(2);
     }
 
-    /// <summary>Steps frames until i_Until holds (for what waits on real time, e.g. the ads server); false after i_RealSeconds.</summary>
-    public static bool WaitFor(Func<bool> i_Until, float i_RealSeconds = 10f)
+    /// <summary>
+    /// Steps frames until the tests' ads server has answered since Start and i_Until holds (what the game does
+    /// once it has read the bits). The server answers at once: the bound only ends a hung run, long after the web
+    /// client's own timeout.
+    /// </summary>
+    public static void WaitForAds(Func<bool> i_Until)
     {
         System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!i_Until())
+        while (Volatile.Read(ref m_AdsAnswers) == m_AdsAnswersAtStart || !i_Until())
         {
-            if (clock.Elapsed.TotalSeconds > i_RealSeconds)
-            {
-                return false;
-            }
-
+            Assert.True(clock.Elapsed.TotalSeconds < 60, "the game never went on with the ads server's answer");
             Host.Step();
-            System.Threading.Thread.Sleep(1);
+            Thread.Sleep(1);
         }
-
-        return true;
     }
 
     public static GameManager GM => GameManager.Instance;

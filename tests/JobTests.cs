@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,9 +13,13 @@ public class JobTests
     public void Job01_Start_OpensStartScreenAndLogsUser()
     {
         Game.Start();
+        Game.LevelData(16).MaxLevelCompletePrecentage = 42;
+        Game.GM.SaveLevelData();
+
+        Game.Start(Game.SaveDir);
 
         Assert.True(Game.IsMenu(Game.GUI.Screens.StartLevel));
-        Assert.True(Game.Shows("Coins: 0") && Game.Shows("Best: 0") && Game.Shows("[button] PlayButton"));
+        Assert.True(Game.Shows("Coins: 0") && Game.Shows("Best: 42") && Game.Shows("[button] PlayButton"));
         Assert.True(Game.Data.IsDateSet);
         Assert.False(string.IsNullOrEmpty(Game.Data.UserUniqueHash));
         Assert.True(Game.Said("[Analytics] user id: " + Game.Data.UserUniqueHash));
@@ -121,7 +126,11 @@ public class JobTests
         Assert.Contains("Game Over\nLevel 1\nProgress %:\n36\nBest:\n36\nAttempts:\n1\n", screen.Replace("\r", ""));
         Assert.Equal(1, Game.LevelData(1).TotalAttempts);
         Assert.Equal("Explosion", SoundManager.Instance.FXAudioSource.LastOneShot.name);
-        Assert.True(File.Exists(Path.Combine(Game.SaveDir, "SavedGameData.gd")));
+        using FileStream file = File.OpenRead(Path.Combine(Game.SaveDir, "SavedGameData.gd"));
+#pragma warning disable SYSLIB0011 // the game's own save format
+        LevelData saved = ((GameDataManager)new BinaryFormatter().Deserialize(file)).LevelData[1];
+#pragma warning restore SYSLIB0011
+        Assert.True(saved.TotalAttempts == 1 && saved.MaxLevelCompletePrecentage == 36);
     }
 
     [Fact]
@@ -294,7 +303,7 @@ public class JobTests
     {
         Game.Start();
 
-        Assert.True(Game.WaitFor(() => Game.Said("[AdMob] banner shown")));
+        Game.WaitForAds(() => Game.Said("[AdMob] banner shown"));
         Host.Wait(5f);
 
         Assert.Equal(1, Game.Count("[AdMob] banner shown"));
@@ -335,12 +344,14 @@ public class JobTests
         Host.Click("LeaderboardButton");
         Assert.True(Game.Said("[Leaderboard] ShowLeaderboardUI"));
 
+        Game.LevelData(16).MaxLevelCompletePrecentage = 42;
         Game.LoadLevel(1);
         Game.Lose();
         Assert.True(Game.Said("[Leaderboard] ReportScore 36 YOUR_LEADERBOARD_LEVEL1_ID"));
 
         Game.Start(Game.SaveDir);
         Assert.True(Game.Said("[Leaderboard] ReportScore 36 YOUR_LEADERBOARD_LEVEL1_ID"));
+        Assert.True(Game.Said("[Leaderboard] ReportScore 42 YOUR_LEADERBOARD_HIGHSCORE_ID"));
     }
 
     [Fact]
@@ -427,13 +438,18 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_Analytics_LevelResultsAndPurchasesLogged()
+    public void Job21_Analytics_LevelResultsSharesAndPurchasesLogged()
     {
         Game.Start();
         string hash = Game.Data.UserUniqueHash;
         Game.LoadLevel(1);
         Game.Lose();
         Assert.True(Game.Said("| Level 1 | Total Attempts: 1 Current Score: 36 High Score: 36 Points: 0 | 1"));
+        Host.Click("ShareButton");
+        Host.Click("YesWithCoin");
+        Host.Click("FacebookLogin");
+        Assert.True(Game.Said("[Analytics] Shared HighScore (Facebook) - " + hash));
+        Host.Click("Ok");
 
         Host.Click("MenuButton");
         Host.Step();
@@ -442,21 +458,37 @@ public class JobTests
         Assert.True(Game.Said("[Analytics] " + hash + " - BuyCoins: 100"));
         Assert.True(Game.Said("[Analytics] " + hash + " - Transaction Start | coins_pack_100"));
         Assert.True(Game.Said("[Analytics] " + hash + " - Transaction Cancel | coins_pack_100"));
+        Host.Click("Ok");
+        Host.Click("MultiShareButton");
+        Assert.True(Game.Said("[Analytics] MultiShare - " + hash));
     }
 
     [Fact]
     public void Job22_DebugLog_NumberedColouredLinesToPanelAndConsole()
     {
-        Game.Start();
-        Text panel = Game.GM.DebugLog;
-        MyDebug.debug.DebugLog = panel;
+        try
+        {
+            // This test alone turns the debug log on, before GameManager wakes; the shipped configuration keeps it off.
+            Game.Start(i_BeforeStart: () => GameConfiguration.Instance.IsDebugLogEnabled = true);
+            Text panel = Game.GM.DebugLog;
 
-        MyDebug.debug.Log("first");
-        MyDebug.debug.Log("second", Color.red);
+            Game.GM.Log("a line of the test");
+            Game.GM.LogColor("a red line of the test", Color.red);
 
-        Assert.EndsWith("\n1. first\n<color=#FF0000FF>2. second</color>", panel.text);
-        Assert.True(Game.Said("first"));
-        Assert.True(Game.Said("<color=#FF0000FF><b>second</b></color>"));
+            // The panel: its header, then one numbered line for each line logged since GameManager woke.
+            string[] lines = panel.text.Split('\n');
+            Assert.True(panel.isActiveAndEnabled);
+            Assert.Equal("<color=#00FF00FF>1. GameManager - Awake()</color>", lines[2]);
+            Assert.Equal($"{lines.Length - 3}. a line of the test", lines[^2]);
+            Assert.Equal($"<color=#FF0000FF>{lines.Length - 2}. a red line of the test</color>", lines[^1]);
+            Assert.True(Game.Said("<color=#00FF00FF><b>GameManager - Awake()</b></color>"));
+            Assert.Contains("a line of the test", Host.Lines);
+        }
+        finally
+        {
+            GameConfiguration.Instance.IsDebugLogEnabled = false;
+            Host.Reset();
+        }
     }
 
     [Fact]

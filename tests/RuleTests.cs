@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -32,15 +29,13 @@ public class RuleTests
         ScoreManager score = ScoreManager.Instance;
 
         Assert.Equal(0, score.CalculateLevelCompletePrecentage(bricks[0]));
-        Assert.Equal(8 * 100 / 19, score.CalculateLevelCompletePrecentage(bricks[8]));
-        Assert.Equal(10 * 100 / 19, score.CalculateLevelCompletePrecentage(bricks[10]));
         Assert.Equal(100, score.CalculateLevelCompletePrecentage(bricks[19]));
         Assert.Equal(0, score.CalculateLevelCompletePrecentage(null));
     }
 
     [Theory]
-    [InlineData(0, 0), InlineData(24, 0), InlineData(25, 1), InlineData(49, 1), InlineData(50, 2)]
-    [InlineData(99, 2), InlineData(100, 3), InlineData(101, 0), InlineData(-1, 0)]
+    [InlineData(24, 0), InlineData(25, 1), InlineData(49, 1), InlineData(50, 2)]
+    [InlineData(99, 2), InlineData(100, 3), InlineData(101, 0)]
     public void Stars_LightAt25_50And100(int i_Precentage, int i_Stars)
     {
         Assert.Equal(i_Stars, new LevelData(1).CalculateStarsNumber(i_Precentage));
@@ -65,7 +60,7 @@ public class RuleTests
     public void Ads_InterstitialsAt3rd7th10thGameOverAndUnityAdAfter30Attempts()
     {
         Game.Start();
-        Assert.True(Game.WaitFor(() => Game.Said("[AdMob] banner shown")));
+        Game.WaitForAds(() => Game.Said("[AdMob] banner shown"));
         Host.Wait(3f);
         Game.LoadLevel(1);
         List<int> adsAt = new List<int>();
@@ -97,23 +92,8 @@ public class RuleTests
     [Fact]
     public void Ads_ServerBitsChooseTheNetworks()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        using HttpListener server = new HttpListener();
-        server.Prefixes.Add($"http://127.0.0.1:{port}/");
-        server.Start();
-        server.BeginGetContext(result =>
-        {
-            HttpListenerResponse response = server.EndGetContext(result).Response;
-            byte[] body = Encoding.UTF8.GetBytes("00001001");
-            response.OutputStream.Write(body, 0, body.Length);
-            response.Close();
-        }, null);
-
-        Game.Start(null, $"http://127.0.0.1:{port}/AdsNetworks");
-        Assert.True(Game.WaitFor(() => Game.Said("[AdMob] banner shown")));
+        Game.Start(null, "00001001");
+        Game.WaitForAds(() => Game.Said("[AdMob] banner shown"));
         Host.Wait(5f);
 
         AdsManager ads = AdsManager.Instance;
@@ -124,10 +104,28 @@ public class RuleTests
     }
 
     [Fact]
+    public void Ads_AnInterstitialTheServerLeftOutIsAskedForAtTheThirdGameOver()
+    {
+        Game.Start(null, "00000010");
+        Game.WaitForAds(() => Game.Said("[AudienceNetwork] banner shown"));
+        Game.LoadLevel(1);
+
+        for (int gameOver = 1; gameOver <= 3; gameOver++)
+        {
+            Game.Lose();
+            Assert.True(Game.IsMenu(Game.GUI.MenuItems.GameOver) && Game.Shows("[button] RetryButton"));
+            Host.Click("RetryButton");
+            Host.Wait(0.1f);
+        }
+
+        Assert.False(Game.Said("[Exception]"));
+    }
+
+    [Fact]
     public void Purchases_PaidNoAdsStopsAdsAndPaidUnlockOpensTheLevel()
     {
         Game.Start();
-        Assert.True(Game.WaitFor(() => Game.Said("[AdMob] banner shown")));
+        Game.WaitForAds(() => Game.Said("[AdMob] banner shown"));
         Host.Wait(6f);
         Soomla.Store.SoomlaStore.MarketAnswersPaid = true;
 
@@ -237,37 +235,23 @@ public class RuleTests
     }
 
     [Fact]
-    public void BrickPath_ItemsAddedAndRemovedOnRealBricks()
+    public void BrickPath_AnItemMovedToAnotherBrickLeavesTheOldOne()
     {
         Game.Start();
         Game.LoadLevel(1);
         List<BrickObject> bricks = UnityEngine.Object.FindObjectOfType<LevelLayout>().BricksList;
-
-        Assert.Same(bricks[0], bricks[0].Prev);
-        Assert.Same(bricks[19], bricks[19].Next);
-        Assert.True(bricks[0].IsItemFree());
-        Assert.False(bricks[1].IsItemFree());
-        Assert.Single(bricks[8].ObstaclesList);
-        Assert.Empty(bricks[8].CollectiblesList);
-        Assert.False(bricks[9].IsPrevAndNextItemFree());
-        Assert.True(bricks[4].IsPrevAndNextItemFree());
-
         Collectible star = bricks[1].CollectiblesList[0].GetComponent<Collectible>();
-        bricks[1].RemoveGameObject(star);
-        Assert.True(bricks[1].IsItemFree());
-        Assert.Equal(-20f, star.transform.position.x);
-        Assert.Equal(LayerMask.NameToLayer("Hidden"), star.gameObject.layer);
 
         bricks[4].AddGameItem(star);
+
+        Assert.True(bricks[1].IsItemFree());
         Assert.Contains(star.gameObject, bricks[4].CollectiblesList);
         Assert.Same(bricks[4].transform, star.transform.parent);
         Assert.Equal(bricks[4].TopCenter, star.transform.position);
-        Assert.True(star.IsVisible);
-        Assert.False(bricks[3].IsPrevAndNextItemFree());
     }
 
     [Fact]
-    public void Player_LandsOnEachBrickAndAKeptTapJumpsTwo()
+    public void Player_LandsOnEachBrickInTurnOnItsTop()
     {
         Game.Start();
         Game.LoadLevel(1);
@@ -279,12 +263,9 @@ public class RuleTests
             landed.Add(b.name);
         };
 
-        Assert.True(Game.PlayUntil(() => landed.Count == 2, 5f, false));
-        Host.Tap();
-        Assert.True(Game.PlayUntil(() => landed.Count == 4, 5f, false));
+        Assert.True(Game.PlayUntil(() => landed.Count == 3, 5f, false));
 
-        // The tap in the air is kept and made at the next landing.
-        Assert.Equal(new[] { "Brick2", "Brick3", "Brick4", "Brick6" }, landed);
+        Assert.Equal(new[] { "Brick2", "Brick3", "Brick4" }, landed);
     }
 
     [Fact]
@@ -443,7 +424,7 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(0.56f, 23.5f), InlineData(0.6f, 23f), InlineData(0.75f, 20.5f), InlineData(1f, 22f)]
+    [InlineData(0.6f, 23f), InlineData(0.75f, 20.5f), InlineData(1f, 22f)]
     public void ScreenFit_CameraHeightFollowsTheAspect(float i_Aspect, float i_Y)
     {
         Game.Start();

@@ -88,10 +88,13 @@ public class AdMobInterstitial : MonoBehaviour, IAdNetwork
 
     public void RetryRequest()
     {
-        m_InterstitialAd.OnAdLoaded -= InterstitialAd_AdLoaded;
-        m_InterstitialAd.OnAdClosed -= InterstitialAd_AdClosed;
-        m_InterstitialAd.OnAdFailedToLoad -= InterstitialAd_AdFailedToLoad;
-        m_InterstitialAd.Destroy();
+        if (m_InterstitialAd != null)
+        {
+            m_InterstitialAd.OnAdLoaded -= InterstitialAd_AdLoaded;
+            m_InterstitialAd.OnAdClosed -= InterstitialAd_AdClosed;
+            m_InterstitialAd.OnAdFailedToLoad -= InterstitialAd_AdFailedToLoad;
+            m_InterstitialAd.Destroy();
+        }
 
         createInterstitial();
     }
