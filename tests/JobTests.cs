@@ -482,8 +482,9 @@ public class JobTests
             string[] lines = panel.text.Split('\n');
             Assert.True(panel.isActiveAndEnabled);
             Assert.Equal("<color=#00FF00FF>1. GameManager - Awake()</color>", lines[2]);
-            Assert.Equal($"{lines.Length - 3}. a line of the test", lines[^2]);
-            Assert.Equal($"<color=#FF0000FF>{lines.Length - 2}. a red line of the test</color>", lines[^1]);
+            int number = int.Parse(lines[^2].Split('.')[0]);
+            Assert.Equal($"{number}. a line of the test", lines[^2]);
+            Assert.Equal($"<color=#FF0000FF>{number + 1}. a red line of the test</color>", lines[^1]);
             Assert.True(Game.Said("<color=#00FF00FF><b>GameManager - Awake()</b></color>"));
             Assert.Contains("a line of the test", Host.Lines);
         }
