@@ -190,6 +190,46 @@ public class RuleTests
         Assert.Equal(0, Game.Data.TotalPoints);
     }
 
+    [Fact]
+    public void Revive_AfterATapJumpOntoSpikesTheBallGoesOnByItself()
+    {
+        Game.Start();
+        Game.LoadLevel(1);
+        PlayerController player = Game.Player;
+        // Tapped on the way to brick 7, the ball jumps from it onto the spikes of brick 9.
+        Assert.True(Game.PlayUntil(() => player.GetTargetBrick().name == "Brick7", 10f, false));
+        Host.Tap();
+        Game.Lose();
+
+        Host.Click("ReviveVideoButton");
+
+        Game.Win();
+    }
+
+    [Fact]
+    public void Revive_TheCameraFollowsTheBallAgain()
+    {
+        Game.Start();
+        Host.Click("HighScoreButton");
+        Host.Wait(0.2f);
+        LevelData levelData = Game.GM.CurrentLevelData;
+        Game.PlayHighScore(() => levelData.CurrentLevelCompletePrecentage >= Game.GM.RevivePlayerScoreValueThreshold);
+        Game.Lose();
+        int score = levelData.CurrentLevelCompletePrecentage;
+
+        Host.Click("ReviveVideoButton");
+
+        PlayerController player = Game.Player;
+        bool isInView = true;
+        Assert.True(Game.PlayUntil(() =>
+        {
+            float y = Camera.main.WorldToViewportPoint(player.transform.position).y;
+            isInView &= y >= 0f && y <= 1f;
+            return levelData.CurrentLevelCompletePrecentage >= score + 30;
+        }));
+        Assert.True(isInView);
+    }
+
     [Theory]
     [InlineData(MessageBox.eMessageBoxType.Ok, "Ok")]
     [InlineData(MessageBox.eMessageBoxType.YesNo, "Yes,No")]

@@ -307,8 +307,10 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Stands the ball again on the last brick it landed on and continues the game. The ball then
-    /// waits for a tap, as an auto jump would take it straight back to what ended the game.
+    /// Stands the ball again on the last brick it landed on and continues the game, with the camera
+    /// (stopped at the game's end) following again. When an auto jump ended the game, the ball waits
+    /// for a tap, as another auto jump would take it straight back to what ended it; when a tap jump
+    /// did, the ball goes on by itself, as a tap would.
     /// </summary>
     private void onRevivePlayer()
     {
@@ -318,7 +320,7 @@ public class PlayerController : MonoBehaviour
         m_TargetBrick = null;
         m_IsTapPending = false;
         IsFalling = false;
-        m_IsWaitingForTap = true;
+        m_IsWaitingForTap = m_JumpHeight == k_AutoJumpHeight;
         standOnBrick(m_CurrentBrick);
 
         gameObject.SetActive(true);
@@ -328,6 +330,7 @@ public class PlayerController : MonoBehaviour
         }
 
         GameManagerGUI.Instance.CloseMenuItemModal(GameManagerGUI.Instance.MenuItems.Revive);
+        Camera.main.GetComponent<CameraController>().Enable();
         GameManager.Instance.ContinueGame();
     }
 
