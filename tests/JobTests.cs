@@ -321,9 +321,10 @@ public class JobTests
 
         Host.Click("InviteButton");
         Assert.True(Game.Shows("Please Login to facebook"));
+        Host.Click("InviteButton");
         Host.Click("FacebookLogin");
         Assert.True(Game.Said("[Facebook] signed in as"));
-        Assert.True(Game.Said("[Facebook] invite \"Invite Friends\" sent to 3 friends"));
+        Assert.Equal(1, Game.Count("[Facebook] invite \"Invite Friends\" sent to 3 friends"));
         Assert.Equal(13, Game.Data.TotalPoints);
 
         Host.Click("LikeButton");
@@ -364,13 +365,15 @@ public class JobTests
         Host.Click("HelpButton");
         Host.Wait(1f);
         Host.Click("RecordingToggle");
+        Host.Click("RecordingToggle");
+        Host.Click("RecordingToggle");
         Host.Click("ShareReplayButton");
         Assert.True(Game.Said("[Everyplay] sharing dialog shown"));
         Host.Click("BackButton");
         Host.Wait(1f);
 
         Game.LoadLevel(1);
-        Assert.True(Game.Said("[Everyplay] recording started"));
+        Assert.Equal(1, Game.Count("[Everyplay] recording started"));
         Game.Lose();
         Assert.True(Game.Said("[Everyplay] recording stopped"));
         Assert.True(Game.Said("[Everyplay] metadata MaxScore = 36"));

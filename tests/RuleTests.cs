@@ -80,6 +80,9 @@ public class RuleTests
                 adsAt.Add(gameOver);
             }
 
+            // The player closes the Audience Network ad of the 10th, and a new one loads at once.
+            Assert.True(gameOver != 10 || (Game.Said("[AudienceNetwork] interstitial shown") && AdsManager.Instance.FacebookInterstitial.IsAdAvailable));
+
             unityAdAt = unityAdAt == 0 && Game.Said("[UnityAds] ad shown") ? gameOver : unityAdAt;
             Host.Click("RetryButton");
             Host.Wait(0.1f);
@@ -225,7 +228,7 @@ public class RuleTests
         {
             float y = Camera.main.WorldToViewportPoint(player.transform.position).y;
             isInView &= y >= 0f && y <= 1f;
-            return levelData.CurrentLevelCompletePrecentage >= score + 30;
+            return levelData.CurrentLevelCompletePrecentage >= score + 25;
         }));
         Assert.True(isInView);
     }

@@ -36,8 +36,15 @@ public class AdMobBanner : MonoBehaviour, IAdBanner
 
     public void Initialize()
     {
-        // The Android unit ID is used on every platform, so AppleAdUnitID is never read here.
+#if UNITY_EDITOR
         string unitId = AndroidAdUnitID;
+#elif UNITY_ANDROID
+        string unitId = AndroidAdUnitID;
+#elif UNITY_IPHONE
+        string unitId = AppleAdUnitID;
+#else
+        string unitId = AndroidAdUnitID;
+#endif
         // This is set true here rather than in Awake, so the next successful load after each
         // Initialize raises OnBannerLoadedFirstTime again.
         IsBannerLoadedFirstTime = true;

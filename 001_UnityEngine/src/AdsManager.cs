@@ -242,7 +242,10 @@ public class AdsManager : MonoBehaviour {
 			AdMobBanner.ShowBanner ();
 			FacebookBanner.ShowBanner ();
 
-			OnBannerShow.InvokeSafe();
+			// HideBanner cleared the AdMob banner's availability, so it may stay hidden; the event tells
+			// only of a banner that is shown.
+			if (IsBannerShown())
+				OnBannerShow.InvokeSafe();
 		}
 		else {
 			GameManager.Instance.LogColor("*** ADsManager-OnAdsBalanceChange() @ Ads are NOT ALLOWED!, turn admob OFF ***", LogColor);

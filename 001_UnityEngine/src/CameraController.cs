@@ -44,9 +44,9 @@ public class CameraController : MonoBehaviour
     public void Rotate180()
     {
         var eulerAngles = m_Camera.transform.eulerAngles;
-        // Flips between 180 and -360 so each call turns the other way; it relies on the int cast
-        // reading near-180 angles as exactly 180.
-        var reverseAngle = (int)(eulerAngles.z) == 180 ? -360 : 180;
+        // Flips between 180 and -360 so each call turns the other way; rounding reads a flip that
+        // ends just short of 180 as 180.
+        var reverseAngle = Mathf.RoundToInt(eulerAngles.z) == 180 ? -360 : 180;
         m_Camera.transform.DORotate(new Vector3(eulerAngles.x, eulerAngles.y, reverseAngle), .5f).OnStart(() =>
         {
             m_IsRotating = true;
@@ -73,7 +73,7 @@ public class CameraController : MonoBehaviour
         LerpSpeed = m_OrgLerpSpeed;
 
         var eulerAngles = transform.eulerAngles;
-        var zVal = (int)eulerAngles.z;
+        var zVal = Mathf.RoundToInt(eulerAngles.z);
 
         // Upside down uses its own logic, because viewport Y runs the other way.
         if (zVal == 180)

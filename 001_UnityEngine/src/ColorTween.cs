@@ -26,8 +26,8 @@ public class ColorTween : MonoBehaviour, IMenuGameObject
         ColorUtility.TryParseHtmlString("#4400ff", out m_Colors[5]);
         ColorUtility.TryParseHtmlString("#9900ff", out m_Colors[6]);
 
-        // The sequence runs on unscaled time so it keeps cycling while the game is paused. The id
-        // "ExcludeKill" sets it apart from other tweens.
+        // The sequence and its colour tweens run on unscaled time so they keep cycling while the
+        // game is paused. The id "ExcludeKill" sets it apart from other tweens.
         this.m_Sequence = DOTween.Sequence().SetUpdate(true).SetId("ExcludeKill").SetRecyclable(true);
         this.m_Sequence.AppendCallback(this.changeColor).AppendInterval(this.TweenDuration).SetLoops(-1).Pause();
     }
@@ -40,7 +40,7 @@ public class ColorTween : MonoBehaviour, IMenuGameObject
             m_ColorIndex = 0;
         }
 
-        DOTween.To(() => this.Button.colors.normalColor, setter, this.m_Colors[this.m_ColorIndex], this.TweenDuration).SetEase(this.TweenEase);
+        DOTween.To(() => this.Button.colors.normalColor, setter, this.m_Colors[this.m_ColorIndex], this.TweenDuration).SetEase(this.TweenEase).SetUpdate(true);
         this.m_ColorIndex++;
     }
 

@@ -6,7 +6,10 @@ public class EveryplayEnabler : MonoBehaviour {
     public bool EnableOnIOS = true;
 
     void Awake() {
-        // On every platform, the object stays active only when EnableOnAndroid is set.
+#if UNITY_IPHONE
+        this.gameObject.SetActive(EnableOnIOS);
+#else
         this.gameObject.SetActive(EnableOnAndroid);
+#endif
     }
 }

@@ -43,7 +43,7 @@ public class FacebookInterstitial : MonoBehaviour, IAdNetwork
         // Set delegates to get notified on changes or when the user interact with the ad.
         m_InterstitialAd.InterstitialAdDidLoad += this.InterstitialAd_AdLoaded;
         m_InterstitialAd.InterstitialAdDidFailWithError += this.InterstitialAd_AdFailedToLoad;
-        m_InterstitialAd.InterstitialAdDidClick += this.InterstitialAd_AdClosed;
+        m_InterstitialAd.InterstitialAdDidClose += this.InterstitialAd_AdClosed;
 
         // Initiate the request to load the ad.
         m_InterstitialAd.LoadAd();
@@ -91,7 +91,7 @@ public class FacebookInterstitial : MonoBehaviour, IAdNetwork
             // Clean up the old ad before we load a new one.
             m_InterstitialAd.InterstitialAdDidLoad -= this.InterstitialAd_AdLoaded;
             m_InterstitialAd.InterstitialAdDidFailWithError -= this.InterstitialAd_AdFailedToLoad;
-            m_InterstitialAd.InterstitialAdDidClick -= this.InterstitialAd_AdClosed;
+            m_InterstitialAd.InterstitialAdDidClose -= this.InterstitialAd_AdClosed;
             m_InterstitialAd.Dispose();
         }
         createInterstitial();

@@ -14,7 +14,7 @@ public class FadingBrick : MonoBehaviour
     private Material m_BrickMaterial;
     private float m_RandomFadingTime;
     private bool m_IsPaused;
-    private FadingState SequenceState;
+    private FadingState SequenceState = FadingState.FadingIn;
 
     public enum FadingState { FadingOut, FadingIn }
 

@@ -123,7 +123,7 @@ public class GameManager : MonoBehaviour
                 }
             });
 
-            string msg = string.Format("UnHandledException - {0} @ Date: {1} @ Level Id: {2} TotalAttempts: {3} @ {4} @", UserUniqueHash, DateTime.Now, CurrentLevelID, CurrentLevelData.TotalAttempts, type + ": " + condition + "\n" + stackTrace);
+            string msg = string.Format("UnHandledException - {0} @ Date: {1} @ Level Id: {2} TotalAttempts: {3} @ {4} @", UserUniqueHash, DateTime.Now, CurrentLevelID, CurrentLevelData != null ? CurrentLevelData.TotalAttempts : 0, type + ": " + condition + "\n" + stackTrace);
             GameManager.Instance.LogAnalyticsEvent(msg, "0", "0", 0, false);
         }
     }

@@ -155,6 +155,7 @@ public class GrowTween : MonoBehaviour, IMenuGameObject
 	public void UnFoldImmediately()
 	{
 		changeHeight(m_HeightOrginal);
+		isFolded = true;
 		for (int i = 0; i < GameObjectsShowOnEnd.Length; i++) {
 			if (GameObjectsShowOnEnd[i] != null) {
 				GameObjectsShowOnEnd[i].SetActive(false);

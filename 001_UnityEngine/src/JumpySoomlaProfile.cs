@@ -44,9 +44,11 @@ public class JumpySoomlaProfile
         else
         {
             GameManager.Instance.LogColor("JumpySoomlaProfile @ LoginToFacebook, Trying to login to facebook", Color.green);
-            // The closure is kept in a field so the same instance can be unsubscribed later; a
-            // second call before the first finishes overwrites it, and the earlier lambda then
-            // stays subscribed.
+            // The closure is kept in a field so the same instance can be unsubscribed later. A
+            // login still waiting from an earlier call is detached first, so only the latest
+            // action runs once the player logs in.
+            ProfileEvents.OnLoginFinished -= m_FacebookLoginDelegate;
+            ProfileEvents.OnLoginFailed -= onFacebookLoginFailed;
             m_FacebookLoginDelegate = (i_UserProfile, autoLogin, payload) =>
             {
                 onFacebookLoginFinished(i_UserProfile, autoLogin, payload, i_Success);
@@ -56,7 +58,8 @@ public class JumpySoomlaProfile
             ProfileEvents.OnLoginFinished += m_FacebookLoginDelegate;
             ProfileEvents.OnLoginFailed += onFacebookLoginFailed;
             // Login starts only when the player confirms the message box; if it is dismissed, the
-            // handlers stay attached until a later login finishes or fails.
+            // handlers stay attached until a later login finishes or fails, or a later call
+            // replaces them.
             MessageBox.Instance.ShowMessageBox("Facebook", "Please Login to facebook", MessageBox.eMessageBoxType.FacebookLogin, () => {
                 SoomlaProfile.Login(Provider.FACEBOOK);
             }, null);
@@ -272,6 +275,7 @@ public class JumpySoomlaProfile
         image.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         screenshotCamera.targetTexture = null;
         RenderTexture.active = null;
+        UnityEngine.Object.Destroy(rt);
         return image;
     }
 }

@@ -41,7 +41,11 @@ public class MyEveryPlay : MonoBehaviour {
             {
                 GameManager.Instance.LogColor("EveryPlay - SetActive @ This device is Supported!", LogColor);
 
-                // Each enabling call on a supported device adds these handlers again.
+                // Removing before adding keeps each handler subscribed once however often recording
+                // is switched on.
+                Everyplay.ReadyForRecording -= Everyplay_ReadyForRecording;
+                GameManager.Instance.OnLevelGameStartEvent -= OnLevelGameStartEvent;
+                GameManager.Instance.OnLevelGameEndEvent -= OnLevelGameEndEvent;
                 Everyplay.ReadyForRecording += Everyplay_ReadyForRecording;
                 GameManager.Instance.OnLevelGameStartEvent += OnLevelGameStartEvent;
                 GameManager.Instance.OnLevelGameEndEvent += OnLevelGameEndEvent;
@@ -113,6 +117,8 @@ public class MyEveryPlay : MonoBehaviour {
     private void OnLevelGameEndEvent(LevelData i_LevelData)
     {
             GameManager.Instance.LogColor("Everyplay - OnLevelGameEndEvent @ Stop Recording", LogColor);
+            // A startRecording still waiting for the sound effects would start after this stop.
+            StopAllCoroutines();
             Everyplay.StopRecording();
             
         // The scores are completion percentages taken from the level data.

@@ -31,14 +31,26 @@ public class NoADsButton : MonoBehaviour
         StartCoroutine (manualCheck ());
     }
 
+    void OnDestroy()
+    {
+        if (SoomlaManager.Instance != null && SoomlaManager.Instance.Store != null)
+        {
+            SoomlaManager.Instance.Store.OnAdsBalanceChange -= OnAdsBalanceChange;
+        }
+    }
+
     IEnumerator manualCheck ()
     {
-        // This check runs once, three seconds after Start; any later change depends on the event.
+        // This check runs once, three seconds after Start, when the store exists; any later change
+        // depends on the event.
         yield return new WaitForSeconds (3.0f);
 
         GameManager.Instance.LogColor ("NoADsButton @ manualCheck()", Helper.GetColor ("#858585FF"));
 
-        updateNoAdsButton (SoomlaManager.Instance.AreADsAllowed ());  
+        if (SoomlaManager.Instance != null && SoomlaManager.Instance.Store != null)
+        {
+            updateNoAdsButton (SoomlaManager.Instance.AreADsAllowed ());
+        }
     }
 
     void OnAdsBalanceChange (bool i_AreAdsAllowed)

@@ -7,8 +7,8 @@ public class RotateOverTime : MonoBehaviour
     private bool m_IsRotateEnabled;
     private void Start()
     {
-        // Subscribes to static events and never unsubscribes, so a destroyed instance stays
-        // referenced.
+        // Never unsubscribes: the level's JumpyEvents clears these static events when the scene
+        // unloads.
         JumpyEvents.OnJumpStarted += OnJumpStarted;
         JumpyEvents.OnJumpStopped += OnJumpStopped;
     }

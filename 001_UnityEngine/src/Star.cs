@@ -39,6 +39,7 @@ public class Star : Collectible
                 .OnComplete(() => 
                 {
                     Hide();
+                    tween.Kill();
                 });
 
             targetLastPos = targetPos;

@@ -19,6 +19,15 @@ public class StarsUpdater : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (IsUpdateable && GameManagerGUI.Instance != null && GameManager.Instance != null)
+        {
+            GameManagerGUI.Instance.OnStarsUpdate -= onStarsUpdate;
+            GameManager.Instance.OnLevelGameStartEvent -= Instance_OnLevelGameStartEvent;
+        }
+    }
+
     private void Instance_OnLevelGameStartEvent(LevelData i_LevelData)
     {
         StarsChanger.ShowStars(0);

@@ -33,6 +33,11 @@ public class TotalScoreUpdater : MonoBehaviour, IMenuGameObject
         OnMenuItemEnable();
     }
 
+    private void OnDestroy()
+    {
+        ScoreManager.Instance.OnCoinsUpdate -= OnCoinsUpdate;
+    }
+
     private void OnCoinsUpdate(GeneralData i_GeneralData)
     {
         OnMenuItemEnable();

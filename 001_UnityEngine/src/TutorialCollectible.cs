@@ -49,14 +49,14 @@ public class TutorialCollectible : Collectible
 
     private void Update()
     {
-        // While enabled, any jump or click closes the container and forces time scale back to 1,
-        // even if the tutorial was not open.
+        // While enabled, any jump or click closes an open tutorial and sets time scale back to 1;
+        // time stopped by anything else is left as it is.
         if (Input.GetButtonDown("Jump") || Input.GetMouseButtonDown(0))
         {
             if (m_IsEnabled)
             {
                 //Close tutorial.
-                if (TutorialContainer != null)
+                if (TutorialContainer != null && TutorialContainer.activeSelf)
                 {
                     TutorialContainer.SetActive(false);
 

@@ -76,6 +76,11 @@ public class WorldGenerator : MonoBehaviour
 
         PlatformsManager.ChangeBricksColor(LevelMapList[0].BricksColor, false);
 
+        // Random.Range(0, 3) gives 0 to 2, so the first ChangeDirection or Camera180 item can
+        // appear within the first three eligible platforms.
+        m_ChangeDirectionCounter = UnityEngine.Random.Range(0, 3);
+        m_Camera180Counter = UnityEngine.Random.Range(0, 3);
+
         // Platforms that exist before the event is subscribed are filled here, using their list
         // index as the platform count.
         for (int i = 0; i < m_PlatformsList.Count; i++)
@@ -90,11 +95,6 @@ public class WorldGenerator : MonoBehaviour
         JumpyEvents.OnSpeedUpCollected += OnSpeedUpCollected;
         JumpyEvents.OnNormalSpeedUpCollected += OnNormalSpeedUpCollected;
         JumpyEvents.OnX2JumpCollected += OnX2JumpCollected;
-
-        // Random.Range(0, 3) gives 0 to 2, so the first ChangeDirection or Camera180 item can
-        // appear within the first three eligible platforms.
-        m_ChangeDirectionCounter = UnityEngine.Random.Range(0, 3);
-        m_Camera180Counter = UnityEngine.Random.Range(0, 3);
     }
 
     int i;

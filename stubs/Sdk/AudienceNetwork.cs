@@ -1,5 +1,6 @@
 // Stand-in for Facebook's Audience Network ad plug-in (AudienceNetwork), which is not available here: a load
-// request loads an ad (answered at the next frame, as the native plug-in does); showing an ad prints it.
+// request loads an ad (answered at the next frame, as the native plug-in does); showing an ad prints it, and the
+// player closes a shown interstitial at the next frame.
 using System;
 using DG.Tweening;
 using Sdk;
@@ -76,7 +77,7 @@ namespace AudienceNetwork
 
         public Action InterstitialAdDidLoad;
         public Action<string> InterstitialAdDidFailWithError;
-        public Action InterstitialAdDidClick;
+        public Action InterstitialAdDidClose;
 
         public InterstitialAd(string i_PlacementId)
         {
@@ -100,7 +101,10 @@ namespace AudienceNetwork
             });
         }
 
-        /// <summary>Shows the loaded ad, which the player then closes (without a click); false when nothing is loaded.</summary>
+        /// <summary>
+        /// Shows the loaded ad, which the player closes (without a click) at the next frame (InterstitialAdDidClose);
+        /// false when nothing is loaded.
+        /// </summary>
         public bool Show()
         {
             if (m_IsDisposed || !m_IsLoaded)
@@ -110,6 +114,13 @@ namespace AudienceNetwork
 
             m_IsLoaded = false;
             ServiceLine.Say("[AudienceNetwork] interstitial shown");
+            DOTween.CallLater(() =>
+            {
+                if (!m_IsDisposed)
+                {
+                    InterstitialAdDidClose?.Invoke();
+                }
+            });
             return true;
         }
 

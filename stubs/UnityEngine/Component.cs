@@ -122,6 +122,12 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, i_Routine);
         }
 
+        /// <summary>Stops every coroutine of this behaviour.</summary>
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
+
         /// <summary>Calls the method of that name in i_Time seconds, then every i_RepeatRate seconds.</summary>
         public void InvokeRepeating(string i_MethodName, float i_Time, float i_RepeatRate)
         {
