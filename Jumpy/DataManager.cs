@@ -83,9 +83,9 @@ public class DataManager
             }
 
             // HighScore Level
-            if (!IsLevelDataExists(16))
+            if (!IsLevelDataExists(Constants.HighScoreLevelID))
             {
-                GameData.LevelData.Add(16, new LevelData(16));
+                GameData.LevelData.Add(Constants.HighScoreLevelID, new LevelData(Constants.HighScoreLevelID));
             }
 
             // Init General Data

@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
     void OnLevelWasLoaded(int i_LevelID)
     {
         CurrentLevelData = GetLevelData(CurrentLevelID);
-        if (i_LevelID != 16)
+        if (i_LevelID != Constants.HighScoreLevelID)
         {
             markHighScoreBrick();
         }

@@ -13,7 +13,7 @@ public class JobTests
     public void Job01_Start_OpensStartScreenAndLogsUser()
     {
         Game.Start();
-        Game.LevelData(16).MaxLevelCompletePrecentage = 42;
+        Game.LevelData(Constants.HighScoreLevelID).MaxLevelCompletePrecentage = 42;
         Game.GM.SaveLevelData();
 
         Game.Start(Game.SaveDir);
@@ -194,7 +194,7 @@ public class JobTests
         Assert.True(Game.Shows("[world] +" + coins));
         Game.Lose();
 
-        LevelData data = Game.LevelData(16);
+        LevelData data = Game.LevelData(Constants.HighScoreLevelID);
         Assert.True(Game.IsMenu(Game.GUI.MenuItems.GameOverHighScore));
         Assert.Equal(landings, data.CurrentLevelCompletePrecentage);
         Assert.Equal(coins, Game.Data.TotalPoints);
@@ -348,7 +348,7 @@ public class JobTests
         Host.Click("LeaderboardButton");
         Assert.True(Game.Said("[Leaderboard] ShowLeaderboardUI"));
 
-        Game.LevelData(16).MaxLevelCompletePrecentage = 42;
+        Game.LevelData(Constants.HighScoreLevelID).MaxLevelCompletePrecentage = 42;
         Game.LoadLevel(1);
         Game.Lose();
         Assert.True(Game.Said("[Leaderboard] ReportScore 36 YOUR_LEADERBOARD_LEVEL1_ID"));

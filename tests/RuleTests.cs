@@ -287,7 +287,7 @@ public class RuleTests
         Assert.False(Game.Said("[Exception]"));
         Assert.NotNull(Game.Data.UserUniqueHash);
         Assert.Equal(0, Game.LevelData(1).TotalAttempts);
-        Assert.NotNull(Game.LevelData(16));
+        Assert.NotNull(Game.LevelData(Constants.HighScoreLevelID));
         Assert.True(Game.Shows("Coins: 0"));
         string hash = Game.Data.UserUniqueHash;
         Game.GM.SaveLevelData();
