@@ -9,33 +9,32 @@ public static class AspectRatio
     /// </summary>
     public static Vector2 GetAspectRatio(int x, int y)
     {
-        // Despite the name this is the width/height ratio, not a common divisor; a zero height
-        // gives infinity or NaN.
-        var gcd = (float)x / (float)y;
-        int iterator = 0;
+        // A zero height gives infinity or NaN.
+        var ratio = (float)x / y;
+        int multiplier = 0;
         while (true) {  
-            iterator += 1;
+            multiplier += 1;
             // Rounding to two decimals tolerates float error, so a near-integer such as 15.999
             // counts as 16.
-            if (System.Math.Round((gcd * iterator), 2) == Mathf.RoundToInt(gcd * iterator))
+            if (System.Math.Round((ratio * multiplier), 2) == Mathf.RoundToInt(ratio * multiplier))
                 break;
         }
         // Returns (width part, height part), with the height part always a whole number of at
         // least 1.
-        return new Vector2((float)System.Math.Round(gcd * iterator, 2), (float)iterator);
+        return new Vector2((float)System.Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     public static Vector2 GetAspectRatio(Vector2 xy)
     {
-        var gcd = xy.x / xy.y;
-        int iterator = 0;
+        var ratio = xy.x / xy.y;
+        int multiplier = 0;
         while (true)
         {
-            iterator += 1;
-            if (System.Math.Round((gcd * iterator), 2) == Mathf.RoundToInt(gcd * iterator))
+            multiplier += 1;
+            if (System.Math.Round((ratio * multiplier), 2) == Mathf.RoundToInt(ratio * multiplier))
                 break;
         }
-        return new Vector2((float)System.Math.Round(gcd * iterator, 2), (float)iterator);
+        return new Vector2((float)System.Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     /// <summary>
@@ -43,32 +42,32 @@ public static class AspectRatio
     /// </summary>
     public static Vector2 GetAspectRatio(int x, int y, bool debug)
     {
-        var gcd = (float)x / (float)y;
-        int iterator = 0;
+        var ratio = (float)x / y;
+        int multiplier = 0;
         while (true)
         {
-            iterator += 1;
-            if (System.Math.Round((gcd * iterator), 2) == Mathf.RoundToInt(gcd * iterator))
+            multiplier += 1;
+            if (System.Math.Round((ratio * multiplier), 2) == Mathf.RoundToInt(ratio * multiplier))
                 break;
         }
         // The logged width part is unrounded, so it can show float noise the returned value hides.
         if (debug)
-            Debug.Log("Aspect ratio is " + gcd * iterator + ":" + iterator + " (Resolution: " + x + "x" + y + ")");
-        return new Vector2((float)System.Math.Round(gcd * iterator, 2), (float)iterator);
+            Debug.Log("Aspect ratio is " + ratio * multiplier + ":" + multiplier + " (Resolution: " + x + "x" + y + ")");
+        return new Vector2((float)System.Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     public static Vector2 GetAspectRatio(Vector2 xy, bool debug)
     {
-        var gcd = xy.x / xy.y;
-        int iterator = 0;
+        var ratio = xy.x / xy.y;
+        int multiplier = 0;
         while (true)
         {
-            iterator += 1;
-            if (System.Math.Round((gcd * iterator), 2) == Mathf.RoundToInt(gcd * iterator))
+            multiplier += 1;
+            if (System.Math.Round((ratio * multiplier), 2) == Mathf.RoundToInt(ratio * multiplier))
                 break;
         }
         if (debug)
-            Debug.Log("Aspect ratio is " + gcd * iterator + ":" + iterator + " (Resolution: " + xy.x + "x" + xy.y + ")");
-        return new Vector2((float)System.Math.Round(gcd * iterator, 2), (float)iterator);
+            Debug.Log("Aspect ratio is " + ratio * multiplier + ":" + multiplier + " (Resolution: " + xy.x + "x" + xy.y + ")");
+        return new Vector2((float)System.Math.Round(ratio * multiplier, 2), multiplier);
     }
 }
