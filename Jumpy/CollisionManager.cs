@@ -37,25 +37,25 @@ public class CollisionManager : MonoBehaviour
             // here.
             for (int i = 0; i < currBrick.CollectiblesList.Count; i++)
             {
-                var coll = currBrick.CollectiblesList[i].GetComponent<Collectible>();
-                if (coll.IsVisible)
+                var collectible = currBrick.CollectiblesList[i].GetComponent<Collectible>();
+                if (collectible.IsVisible)
                 {
-                    var colleableScript = coll.GetComponents<IColliderable>();
-                    var collScript = coll.GetComponent<Collider>();
-                    if (collScript != null)
+                    var colliderables = collectible.GetComponents<IColliderable>();
+                    var collectibleCollider = collectible.GetComponent<Collider>();
+                    if (collectibleCollider != null)
                     {
-                        if (colleableScript != null)
+                        if (colliderables != null)
                         {
-                            if (collScript.enabled)
+                            if (collectibleCollider.enabled)
                             {
-                                if (m_PlayerCollider.bounds.Intersects(collScript.bounds))
+                                if (m_PlayerCollider.bounds.Intersects(collectibleCollider.bounds))
                                 {
                                     // The collider is disabled before each handler runs, so a
                                     // collectible fires once even while later handlers animate it.
-                                    foreach (var colleable in colleableScript)
+                                    foreach (var colliderable in colliderables)
                                     {
-                                        collScript.enabled = false; //this is an important step, as old methods would call some animation which would keep the bounds forever
-                                        colleable.OnIntersectionEnter(m_PlayerCollider, m_PlayerController);
+                                        collectibleCollider.enabled = false; //this is an important step, as old methods would call some animation which would keep the bounds forever
+                                        colliderable.OnIntersectionEnter(m_PlayerCollider, m_PlayerController);
                                     }
                                 }
                             }

@@ -40,18 +40,18 @@ public class ColorTween : MonoBehaviour, IMenuGameObject
             m_ColorIndex = 0;
         }
 
-        DOTween.To(() => this.Button.colors.normalColor, setter, this.m_Colors[this.m_ColorIndex], this.TweenDuration).SetEase(this.TweenEase).SetUpdate(true);
+        DOTween.To(() => this.Button.colors.normalColor, setNormalColor, this.m_Colors[this.m_ColorIndex], this.TweenDuration).SetEase(this.TweenEase).SetUpdate(true);
         this.m_ColorIndex++;
     }
 
     /// <summary>
     /// ColorBlock is a struct, so it is copied, changed and assigned back as a whole.
     /// </summary>
-    private void setter(Color i_Color)
+    private void setNormalColor(Color i_Color)
     {
-        var ColorBlock = this.Button.colors;
-        ColorBlock.normalColor = i_Color;
-        this.Button.colors = ColorBlock;
+        var colorBlock = this.Button.colors;
+        colorBlock.normalColor = i_Color;
+        this.Button.colors = colorBlock;
     }
 
     public void OnMenuItemEnable()

@@ -163,13 +163,13 @@ public class GrowTween : MonoBehaviour, IMenuGameObject
 		}
 		for (int j = 0; j < GameObjectsHideOnStart.Length; j++) {
 			if (GameObjectsHideOnStart[j] != null) {
-				Image component = GameObjectsHideOnStart[j].GetComponent<Image>();
-				if (component != null) {
-					Color color = component.color;
+				Image image = GameObjectsHideOnStart[j].GetComponent<Image>();
+				if (image != null) {
+					Color color = image.color;
 					color.a = 0f;
-					component.color = color;
+					image.color = color;
 					GameObjectsHideOnStart[j].SetActive(true);
-					component.DOFade(1f, ImageHideDuration);
+					image.DOFade(1f, ImageHideDuration);
 				}
 			}
 		}

@@ -6,23 +6,23 @@ public class ReviveButton : MonoBehaviour
 {
     public int PointsToReduce;
     public Text[] TextLabels;
-    private Button m_ButtonClickTween;
+    private Button m_Button;
 
     private void Start()
     {
-        m_ButtonClickTween = this.GetComponent<Button>();
+        m_Button = this.GetComponent<Button>();
         // Removing all listeners first drops any listeners set on the button in the Inspector,
         // leaving only the click sound and the revive call.
-        m_ButtonClickTween.onClick.RemoveAllListeners();
-        m_ButtonClickTween.onClick.AddListener(() => { SoundManager.Instance.PlayClickSound(); });
-        m_ButtonClickTween.onClick.AddListener(() => { GameManagerGUI.Instance.RevivePlayer(this.PointsToReduce); });
+        m_Button.onClick.RemoveAllListeners();
+        m_Button.onClick.AddListener(() => { SoundManager.Instance.PlayClickSound(); });
+        m_Button.onClick.AddListener(() => { GameManagerGUI.Instance.RevivePlayer(this.PointsToReduce); });
 
-        foreach (var TextLabel in TextLabels)
+        foreach (var textLabel in TextLabels)
         {
-            if (TextLabel != null)
+            if (textLabel != null)
             {
                 // Each label shows the revive cost, as set in PointsToReduce.
-                TextLabel.text = PointsToReduce.ToString();
+                textLabel.text = PointsToReduce.ToString();
             }
         }
     }

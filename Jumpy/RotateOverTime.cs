@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class RotateOverTime : MonoBehaviour
 {
-    private float s;
-    private float e;
+    private float m_JumpStartTime;
+    private float m_JumpEndTime;
     private bool m_IsRotateEnabled;
     private void Start()
     {
@@ -16,7 +16,7 @@ public class RotateOverTime : MonoBehaviour
     private void OnJumpStarted()
     {
         m_IsRotateEnabled = true;
-        s = Time.time;
+        m_JumpStartTime = Time.time;
     }
 
     private void OnJumpStopped()
@@ -24,8 +24,8 @@ public class RotateOverTime : MonoBehaviour
         m_IsRotateEnabled = false;
         // Snaps to 180 degrees on landing so any timing drift is cleared.
         transform.rotation = Quaternion.Euler(0, 0, 180);
-        e = Time.time;
-        Debug.LogWarning((e - s));
+        m_JumpEndTime = Time.time;
+        Debug.LogWarning(m_JumpEndTime - m_JumpStartTime);
 
     }
 

@@ -97,7 +97,7 @@ public class WorldGenerator : MonoBehaviour
         JumpyEvents.OnX2JumpCollected += OnX2JumpCollected;
     }
 
-    int i;
+    int m_TutorialObstaclesCount;
     #endregion
 
     #region private methods
@@ -105,23 +105,23 @@ public class WorldGenerator : MonoBehaviour
     {        
         if (Tutorial != null)
         {
-            // The shared field i counts obstacles seen while Tutorial is set: the first obstacle
+            // The field counts obstacles seen while Tutorial is set: the first obstacle
             // reuses the scene's Tutorial object, the second gets a clone, and later ones get no
             // hint.
-            if (i == 0)
+            if (m_TutorialObstaclesCount == 0)
             {
                 i_BrickObject.Prev.AddGameItem(Tutorial);
             }
-            else if (i == 1)
+            else if (m_TutorialObstaclesCount == 1)
             {
                 // The clone is parented like the original so it sits in the same hierarchy as the
                 // first hint.
-                TutorialCollectible tc = Instantiate<TutorialCollectible>(Tutorial);
-                tc.transform.SetParent(Tutorial.transform.parent);
-                i_BrickObject.Prev.AddGameItem(tc);
+                TutorialCollectible tutorialClone = Instantiate<TutorialCollectible>(Tutorial);
+                tutorialClone.transform.SetParent(Tutorial.transform.parent);
+                i_BrickObject.Prev.AddGameItem(tutorialClone);
             }
 
-            i++;
+            m_TutorialObstaclesCount++;
         }
     }
 
@@ -178,7 +178,7 @@ public class WorldGenerator : MonoBehaviour
 
     public void OnNewPlatformAdded(Platform i_Platform, int i_PlatformsCount)
     {
-        m_CurrentLevelMap = GetCurrentLevelMap(i_PlatformsCount); ;
+        m_CurrentLevelMap = GetCurrentLevelMap(i_PlatformsCount);
 
         // Reference comparison: moving to a different LevelMap entry lets ChangeDirection appear
         // again in the new stage.
