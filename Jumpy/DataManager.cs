@@ -46,11 +46,11 @@ public class DataManager
     /// </summary>
     public void Save()
     {
-        BinaryFormatter m_Formatter = new BinaryFormatter();
+        BinaryFormatter formatter = new BinaryFormatter();
 
         // Save to file.
         FileStream file = File.Create(Application.persistentDataPath + k_FileName);
-        m_Formatter.Serialize(file, GameData);
+        formatter.Serialize(file, GameData);
         file.Close();
 
     }
@@ -62,14 +62,14 @@ public class DataManager
     {
         try
         {
-            BinaryFormatter m_Formatter = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter();
 
             // Load from file.            
             using (FileStream file = File.Open(Application.persistentDataPath + k_FileName, FileMode.OpenOrCreate))
             {
                 if (file.Length > 0)
                 {
-                    GameData = (GameDataManager)m_Formatter.Deserialize(file);
+                    GameData = (GameDataManager)formatter.Deserialize(file);
                 }
             }
 

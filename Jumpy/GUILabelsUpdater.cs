@@ -12,8 +12,8 @@ public class GUILabelsUpdater : MonoBehaviour
 	void Start () 
     {
         // Needs a MenuGameObject on the same object, or this subscription fails.
-        MenuGameObject m_Manager = GetComponent<MenuGameObject>();
-        m_Manager.OnMenuOpenEvent += OnMenuOpenEvent;
+        MenuGameObject menuGameObject = GetComponent<MenuGameObject>();
+        menuGameObject.OnMenuOpenEvent += OnMenuOpenEvent;
         // Refreshes when the menu opens and on every coin update.
         ScoreManager.Instance.OnCoinsUpdate += OnScoreUpdateGeneralEvent;
 	}

@@ -50,45 +50,45 @@ public class Level : MonoBehaviour, IPointerClickHandler
             throw new Exception("Level.cs - populateLevelData() - GameManagerGUI.Instance is null");
         }
 
-        var LevelData = GameManagerGUI.Instance.GetLevelData(this.LevelID);
+        var levelData = GameManagerGUI.Instance.GetLevelData(this.LevelID);
 
         if (this.BestScore != null)
         {
-            BestScore.text = string.Format(BestScoreText, LevelData.MaxLevelCompletePrecentage);
+            BestScore.text = string.Format(BestScoreText, levelData.MaxLevelCompletePrecentage);
         }
 
         if (this.TotalAttempts != null)
         {
-            TotalAttempts.text = string.Format(TotalAttemptsText, LevelData.TotalAttempts);
+            TotalAttempts.text = string.Format(TotalAttemptsText, levelData.TotalAttempts);
         }
 
         // The unlock button is only toggled when the locked overlay exists too.
         if (this.m_LockedOn != null)
         {
-            this.m_LockedOn.gameObject.SetActive(LevelData.IsLocked);
+            this.m_LockedOn.gameObject.SetActive(levelData.IsLocked);
             if (this.m_UnLockButton != null)
             {
-                this.m_UnLockButton.gameObject.SetActive(LevelData.IsLocked);
+                this.m_UnLockButton.gameObject.SetActive(levelData.IsLocked);
             }
         }
 
         if (this.m_LockedOff != null)
         {
-            this.m_LockedOff.gameObject.SetActive(!LevelData.IsLocked);
+            this.m_LockedOff.gameObject.SetActive(!levelData.IsLocked);
         }
 
         if (this.StarsChanger != null)
         {
-            this.StarsChanger.ShowStars(LevelData.StarsNumberHigh);
-            var StarsTween = this.StarsChanger.GetComponent<StarsTween>();
-            if (StarsTween != null)
+            this.StarsChanger.ShowStars(levelData.StarsNumberHigh);
+            var starsTween = this.StarsChanger.GetComponent<StarsTween>();
+            if (starsTween != null)
             {
-                StarsTween.Tween();
+                starsTween.Tween();
             }
         }
 
         // A locked level cannot be loaded from its button.
-        this.m_LevelButton.interactable = !LevelData.IsLocked;
+        this.m_LevelButton.interactable = !levelData.IsLocked;
     }
 
     public void UnlockLevel()

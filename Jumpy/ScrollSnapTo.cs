@@ -18,8 +18,8 @@ public class ScrollSnapTo : MonoBehaviour, IMenuGameObject
     /// </summary>
     public void OnMenuItemEnable()
     {
-        int i_LevelNumber = GameManager.Instance.GetUserLastUnlockedLevelNumber();
-        this.SnapTo(i_LevelNumber, this.TweenDuration + i_LevelNumber / TweenDurationCompnesation);
+        int levelNumber = GameManager.Instance.GetUserLastUnlockedLevelNumber();
+        this.SnapTo(levelNumber, this.TweenDuration + levelNumber / TweenDurationCompnesation);
     }
 
     public void OnMenuItemDisable()
