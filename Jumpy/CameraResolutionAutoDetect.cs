@@ -32,7 +32,7 @@ public class CameraResolutionAutoDetect : MonoBehaviour
 	{
 		// Height in pixels the screen would have if scaled to TargetWidth, e.g. 1400/1080*1920 =
 		// 2489.
-		int screenHeight = Mathf.RoundToInt ((float)TargetWidth / (float)Screen.width * Screen.height);   
+		int screenHeight = Mathf.RoundToInt ((float)TargetWidth / Screen.width * Screen.height);   
 		// Half the height in world units: 2489/100/2 = 12.44. This sets Camera.main, which need
 		// not be the camera on this object.
 		Camera.main.orthographicSize = screenHeight / PixelsToUnits / 2f;

@@ -124,8 +124,7 @@ public class DataManager
     /// <returns>The user last unlocked level number.</returns>
     public int GetUserLastUnlockedLevelNumber()
     {
-        int levelNumber = 1;
-        levelNumber = GameConfiguration.Instance.NumberOfLevels;
+        int levelNumber = GameConfiguration.Instance.NumberOfLevels;
         for (; levelNumber >= 1; levelNumber--)
         {
             LevelData levelData;

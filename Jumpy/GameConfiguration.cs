@@ -55,8 +55,6 @@ public class GameConfiguration : ScriptableObject
 
     public LevelSetting GetCurrentLevelSettings()
     {
-        string name = SceneManager.GetActiveScene().name;
-        var levelSetting = GetLevelSettingBySceneName(name);
-        return levelSetting;
+        return GetLevelSettingBySceneName(SceneManager.GetActiveScene().name);
     }
 }

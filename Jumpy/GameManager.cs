@@ -131,7 +131,7 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         m_UserInteractions = new UserInteractions();
-        Application.logMessageReceived += new Application.LogCallback(Application_logMessageReceived);
+        Application.logMessageReceived += Application_logMessageReceived;
 
         InvokeRepeating("isSplashFinished", 0.0f, 0.25f);
         if (GameConfiguration.Instance.IsDebugLogEnabled)

@@ -183,7 +183,7 @@ public class GameManagerGUI : MonoBehaviour {
 
 	//SOCIAL
 	public void ShareToFacebook() {
-		ShareToFacebook((Action)null);
+		ShareToFacebook(null);
 	}
 
 	public void ShareMulti() {
@@ -212,7 +212,7 @@ public class GameManagerGUI : MonoBehaviour {
 	}
 
 	public void ShareToFacebookWithoutMsgBox() {
-		ShareToFacebookWithoutMsgBox((Action)null);
+		ShareToFacebookWithoutMsgBox(null);
 	}
 
 	public void ShareToFacebookWithoutMsgBox(Action i_Success = null) {
@@ -220,7 +220,7 @@ public class GameManagerGUI : MonoBehaviour {
 	}
 
 	public void InviteFaceookFriends() {
-		InviteFaceookFriends((Action)null);
+		InviteFaceookFriends(null);
 	}
 
 	public void InviteFaceookFriends(Action i_Success = null) {

@@ -98,9 +98,8 @@ public class JumpySoomlaProfile
 
     public void MultiShare()
     {
-        var link = string.Empty;
         // Only the Google Play link goes into the multi-share text, whatever the platform.
-        link = Constants.GooglePlayLinkFull;
+        var link = Constants.GooglePlayLinkFull;
         var multiShareMessage = string.Format(MultiShareMessage, link);
         SoomlaProfile.MultiShare(multiShareMessage);
         var key = string.Format("MultiShare - {0}", GameManager.Instance.UserUniqueHash);

@@ -100,7 +100,7 @@ public class MyEveryPlay : MonoBehaviour {
     {
         // Starts only once the FX source's time is zero. Otherwise it waits one frame and starts a
         // fresh copy of this coroutine to check again.
-        bool isSoundFxStopped = SoundManager.Instance.FXAudioSource.time == 0 ? true : false;
+        bool isSoundFxStopped = SoundManager.Instance.FXAudioSource.time == 0;
         if (isSoundFxStopped)
         {
             Everyplay.StartRecording();

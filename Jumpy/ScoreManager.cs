@@ -183,8 +183,6 @@ public class ScoreManager {
 			return 0;
 		}
 		
-        int precentage = (int)((previousBricksNumber * 100) / (previousBricksNumber + nextBricksNumber));
-
-        return precentage;
+        return previousBricksNumber * 100 / (previousBricksNumber + nextBricksNumber);
     }
 }

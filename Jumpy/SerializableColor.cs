@@ -24,7 +24,6 @@ public class SerializableColor
     [SerializeField]
     public Color GetColor()
     {
-        var color = new Color(R, G, B, A);
-        return color;
+        return new Color(R, G, B, A);
     }
 }

@@ -76,9 +76,9 @@ public class SocialManager : MonoBehaviour {
 	/// to null on a miss.
 	/// </summary>
 	private string GetLeaderboard(int i_LevelID) {
-		string leaderboardId = string.Empty;
+		string leaderboardId;
         JumpyLeaderboard.LeaderBoardsDic.TryGetValue(i_LevelID, out leaderboardId);
-        return (leaderboardId);
+        return leaderboardId;
 	}
 
 	public void ShowLevelLeaderboard (int i_LevelID) {
