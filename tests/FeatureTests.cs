@@ -6,11 +6,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job of jobs.md, each started as a player starts it.</summary>
-public class JobTests
+/// <summary>One test for each feature of the game, each started as a player starts it.</summary>
+public class FeatureTests
 {
     [Fact]
-    public void Job01_Start_OpensStartScreenAndLogsUser()
+    public void Start_OpensStartScreenAndLogsUser()
     {
         Game.Start();
         Game.LevelData(Constants.HighScoreLevelID).MaxLevelCompletePrecentage = 42;
@@ -26,7 +26,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_KeepProgress_SavedAtGameEndAndThereAtNextStart()
+    public void KeepProgress_SavedAtGameEndAndThereAtNextStart()
     {
         Game.Start();
         string hash = Game.Data.UserUniqueHash;
@@ -41,7 +41,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_ChooseLevel_ShowsLocksScoresScrollsAndGoesBack()
+    public void ChooseLevel_ShowsLocksScoresScrollsAndGoesBack()
     {
         Game.Start();
         Game.LevelData(1).MaxLevelCompletePrecentage = 60;
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_Play_BallJumpsHudFollowsStarsLight()
+    public void Play_BallJumpsHudFollowsStarsLight()
     {
         Game.Start();
         List<int> stars = new List<int>();
@@ -96,7 +96,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_PickUpItems_SpeedUpThenNormalSpeed()
+    public void PickUpItems_SpeedUpThenNormalSpeed()
     {
         Game.Start();
         Game.BuyLevel(2);
@@ -118,7 +118,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_Lose_SpikeEndsGameOverWithScoreBestAttempts()
+    public void Lose_SpikeEndsGameOverWithScoreBestAttempts()
     {
         Game.Start();
         Game.LoadLevel(1);
@@ -137,7 +137,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_Win_LastBrickEndsLevelUnlocksNextAndNextLoadsIt()
+    public void Win_LastBrickEndsLevelUnlocksNextAndNextLoadsIt()
     {
         Game.Start();
         Game.LoadLevel(1);
@@ -153,7 +153,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_Restart_RetryReloadsWithCheckpointAndAnErrorRestarts()
+    public void Restart_RetryReloadsWithCheckpointAndAnErrorRestarts()
     {
         Game.Start();
         Game.LoadLevel(1);
@@ -176,7 +176,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_HighScore_EachBrickScoresOneCoinsAddUp()
+    public void HighScore_EachBrickScoresOneCoinsAddUp()
     {
         Game.Start();
         Host.Click("HighScoreButton");
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_Revive_SpendsCoinsAndGoesOnFromLastBrick()
+    public void Revive_SpendsCoinsAndGoesOnFromLastBrick()
     {
         Game.Start();
         Game.Data.TotalPoints = 30;
@@ -234,7 +234,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_RewardVideo_AddsCoinsAndSaysSo()
+    public void RewardVideo_AddsCoinsAndSaysSo()
     {
         Game.Start();
 
@@ -259,7 +259,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_CharacterStore_BuySelectKeepAndColourTheBall()
+    public void CharacterStore_BuySelectKeepAndColourTheBall()
     {
         Game.Start();
         for (int i = 0; i < 4; i++)
@@ -285,7 +285,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_Purchases_UnpaidGrantsNothingPaidGrantsCoins()
+    public void Purchases_UnpaidGrantsNothingPaidGrantsCoins()
     {
         Game.Start();
 
@@ -302,7 +302,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_Ads_OneBannerShowsOnceLoaded()
+    public void Ads_OneBannerShowsOnceLoaded()
     {
         Game.Start();
 
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_Facebook_InviteLikeMultiShareAndShareScore()
+    public void Facebook_InviteLikeMultiShareAndShareScore()
     {
         Game.Start();
 
@@ -341,7 +341,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_Leaderboards_SignInReportBestsAndShow()
+    public void Leaderboards_SignInReportBestsAndShow()
     {
         Game.Start();
         Assert.True(Game.Said("[Social] Signed in"));
@@ -359,7 +359,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_Replays_RecordedWhenOnReplayedAndShared()
+    public void Replays_RecordedWhenOnReplayedAndShared()
     {
         Game.Start();
         Host.Click("HelpButton");
@@ -382,7 +382,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_SoundAndPause_MuteIconsMusicClickAndPause()
+    public void SoundAndPause_MuteIconsMusicClickAndPause()
     {
         Game.Start();
         SoundManager sound = SoundManager.Instance;
@@ -411,7 +411,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_Prompts_RateUsAtThresholdOpensStorePage()
+    public void Prompts_RateUsAtThresholdOpensStorePage()
     {
         Game.Start();
         Game.GM.RevivePlayerScoreValueThreshold = 101;
@@ -427,7 +427,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_Quit_EscapeAsksThenQuitsAndSaves()
+    public void Quit_EscapeAsksThenQuitsAndSaves()
     {
         Game.Start();
         Host.Click("RewardVideoButton");
@@ -444,7 +444,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_Analytics_LevelResultsSharesAndPurchasesLogged()
+    public void Analytics_LevelResultsSharesAndPurchasesLogged()
     {
         Game.Start();
         string hash = Game.Data.UserUniqueHash;
@@ -470,7 +470,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_DebugLog_NumberedColouredLinesToPanelAndConsole()
+    public void DebugLog_NumberedColouredLinesToPanelAndConsole()
     {
         try
         {
@@ -499,7 +499,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_MenuAnimations_HowToPlayUnfoldsOverTime()
+    public void MenuAnimations_HowToPlayUnfoldsOverTime()
     {
         Game.Start();
         Host.Click("HelpButton");
@@ -514,7 +514,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job24_ScreenFit_CameraFollowsAspectAndCanvasesTheCamera()
+    public void ScreenFit_CameraFollowsAspectAndCanvasesTheCamera()
     {
         Game.Start();
         Game.LoadLevel(1);
