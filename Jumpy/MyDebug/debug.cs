@@ -27,13 +27,13 @@ namespace MyDebug
         {
             if (IsLoggingEnabled)
             {
-                string Color32 = ColorUtility.ToHtmlStringRGBA(i_Color);
+                string colorHex = ColorUtility.ToHtmlStringRGBA(i_Color);
                 // Console copy is bold with no number; the panel copy below is not bold.
-                string s = string.Format("\n<color=#{0}><b>{1}</b></color>", Color32, i_Log);
+                string s = string.Format("\n<color=#{0}><b>{1}</b></color>", colorHex, i_Log);
                 Debug.Log(s);
                 if (DebugLog)
                 {
-                    s = string.Format("\n<color=#{0}>{1}. {2}</color>", Color32, logindex++, i_Log);
+                    s = string.Format("\n<color=#{0}>{1}. {2}</color>", colorHex, logindex++, i_Log);
                     DebugLog.text += s;
                 }
             }
