@@ -10,7 +10,7 @@ public class Flicker : MonoBehaviour
     {
         // Each loop hides then shows the object, so ten loops last 20 times Duration, ending
         // visible; unscaled update keeps it running while paused.
-        Sequence LoopingSequence = DOTween.Sequence()
+        DOTween.Sequence()
             .SetLoops(10)
             .SetAutoKill(true)
             .SetUpdate(true)
